@@ -1,0 +1,39 @@
+using System.Windows.Input;
+using Xamarin.Forms;
+
+namespace JALRIFEN.Controls
+{
+    public class ExtendedListView : ListView
+    {
+        public static readonly BindableProperty ItemTapCommandProperty =
+			BindableProperty.Create(
+            "ItemTapCommand",
+            typeof(ICommand),
+			typeof(ExtendedListView),
+            propertyChanged: null, defaultBindingMode: BindingMode.TwoWay);
+
+        public ExtendedListView()
+		{
+			ItemTapped += OnItemTapped;
+		}
+
+        public ICommand ItemTapCommand
+		{
+			get { return (ICommand)GetValue(ItemTapCommandProperty); }
+			set { SetValue(ItemTapCommandProperty, value); }
+		}
+
+        /// <summary>
+        /// Null items are ignored. CanExecute receives the event args while Execute receives the
+        /// tapped item. Selection is left in place.
+        /// </summary>
+        void OnItemTapped(object sender, ItemTappedEventArgs e)
+		{
+			if (e.Item == null)
+				return;
+
+			if (ItemTapCommand != null && ItemTapCommand.CanExecute(e))
+				ItemTapCommand.Execute(e.Item);
+		}
+    }
+}

@@ -1,0 +1,7 @@
+namespace JALRIFEN.Interface
+{
+    public interface IAssemblyInfo
+    {
+        string GetVersion();
+    }
+}

@@ -1,0 +1,104 @@
+#region
+
+using System;
+using System.Threading.Tasks;
+using JALRIFEN.Interface;
+using Prism.Commands;
+using Prism.Navigation;
+using Prism.Services;
+using Rg.Plugins.Popup.Extensions;
+using Xamarin.Forms;
+
+#endregion
+
+namespace JALRIFEN.ViewModels
+{
+    /// <summary>
+    /// Popup offering share targets for ArticleLink; each share action opens the target and then
+    /// closes the popup.
+    /// </summary>
+    public class SocialShareViewModel : BaseViewModel
+    {
+        public SocialShareViewModel(INavigationService navigationService, IPageDialogService dialogService)
+            : base(navigationService, dialogService)
+        {
+            // ArticleLink is appended as it is, not URL-escaped, and a null link gives just the
+            // base address; a string that makes the Uri invalid throws here, outside Share's try
+            // block.
+            ShareinFaceBookCommand =
+                new DelegateCommand<string>(async param => { await Share(new Uri("https://www.facebook.com/sharer/sharer.php?u=" + ArticleLink)); });
+
+            ShareinLinkedInCommand =
+                new DelegateCommand<string>(
+                    async param => { await Share(new Uri("https://www.linkedin.com/shareArticle?mini=true&url=" + ArticleLink)); });
+
+            ShareinTwitterCommand =
+                new DelegateCommand<string>(async param => { await Share(new Uri("https://mobile.twitter.com/compose/tweet?text=" + ArticleLink)); });
+
+            CopyLinkCommand = new DelegateCommand<string>(async param =>
+            {
+                try
+                {
+                    DependencyService.Get<ICopyText>().CopyToClipboard(ArticleLink);
+                    await _dialogService.DisplayAlertAsync(TranslateExtension.GetValue("Success"), TranslateExtension.GetValue("CopyClipBoardSuccess_Message"),
+                        TranslateExtension.GetValue("OK"));
+                }
+                catch (Exception ex)
+                {
+                    ErrorMessage = ex.Message;
+                }
+            });
+
+            CancelCommand = new DelegateCommand<string>(async param =>
+            {
+                try
+                {
+                    // Closes the topmost popup without animation; assumes this popup is the one on
+                    // top.
+                    await App.Current.MainPage.Navigation.PopPopupAsync(false);
+                }
+                catch (Exception ex)
+                {
+                    ErrorMessage = ex.Message;
+                }
+            });
+        }
+
+        public string ArticleLink { get; set; }
+
+        public bool LocalNightMode { get; set; }
+
+        public DelegateCommand<string> ShareinFaceBookCommand { get; }
+
+        public DelegateCommand<string> ShareinLinkedInCommand { get; }
+
+        public DelegateCommand<string> ShareinTwitterCommand { get; }
+
+        public DelegateCommand<string> CopyLinkCommand { get; }
+
+        public DelegateCommand<string> CancelCommand { get; }
+
+        private async Task Share(Uri path)
+        {
+            try
+            {
+                // The popup is closed only after the URI is handed off; if opening throws, the
+                // popup stays open and the message goes to ErrorMessage.
+                Device.OpenUri(path);
+                await App.Current.MainPage.Navigation.PopPopupAsync(false);
+            }
+            catch (Exception ex)
+            {
+                ErrorMessage = ex.Message;
+            }
+        }
+
+        public string FacebookImage => "FacebookImage.png";
+
+        public string LinkedinImage => "LinkedinImage.png";
+
+        public string TwitterImage => "TwitterImage.png";
+
+        public string CopyLinkImage => "CopyIcon.png";
+    }
+}

@@ -1,0 +1,18 @@
+using Xamarin.Forms;
+using Xamarin.Forms.Xaml;
+
+namespace JALRIFEN.Views
+{
+    [XamlCompilation(XamlCompilationOptions.Compile)]
+    public partial class SavePDFControl : ContentView
+    {
+        /// <summary>
+        /// The tap passes the inherited context's ArticleDetails to SavePDFCommand; both must exist
+        /// there or tapping does nothing.
+        /// </summary>
+        public SavePDFControl()
+        {
+            InitializeComponent();
+        }
+    }
+}
