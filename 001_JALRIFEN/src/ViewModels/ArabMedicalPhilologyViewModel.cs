@@ -9,7 +9,7 @@ namespace JALRIFEN.ViewModels
         public ArabMedicalPhilologyViewModel(INavigationService navigationService, IPageDialogService dialogService) : base(navigationService, dialogService)
         {
             // Inherits all list behaviour and only picks the philology resource type.
-            MoreResourceType = MoreResourceType.ArabicPhilology;
+            MoreResourceType = MoreResourceType.ArabMedicalPhilology;
         }
     }
 }

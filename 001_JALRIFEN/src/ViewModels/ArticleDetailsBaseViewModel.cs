@@ -102,7 +102,7 @@ namespace JALRIFEN.ViewModels
         {
             get
             {
-                if (ArticleType == ArticleType.Local)
+                if (ArticleType == ArticleType.Favourite)
                 {
                     return false;
                 }
@@ -117,7 +117,7 @@ namespace JALRIFEN.ViewModels
         {
             get
             {
-                if (ArticleType == ArticleType.Local)
+                if (ArticleType == ArticleType.Favourite)
                 {
                     return true;
                 }

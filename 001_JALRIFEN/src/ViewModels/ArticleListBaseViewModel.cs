@@ -38,13 +38,13 @@ namespace JALRIFEN.ViewModels
             {
                 switch (ArticleType)
                 {
-                    case ArticleType.Diseases:
+                    case ArticleType.Disease:
                         return "getAllDisease";
                     case ArticleType.Diagnosis:
                         return "getAllDiagnosis";
-                    case ArticleType.HealthyLiving:
+                    case ArticleType.HealthyLife:
                         return "getAllHLStyle";
-                    case ArticleType.Favourites:
+                    case ArticleType.Favourite:
                         return "getFavourites";
                     default:
                         return string.Empty;
@@ -58,13 +58,13 @@ namespace JALRIFEN.ViewModels
             {
                 switch (ArticleType)
                 {
-                    case ArticleType.Diseases:
+                    case ArticleType.Disease:
                         return "DiseaseDetails";
                     case ArticleType.Diagnosis:
                         return "DiagnosisDetails";
-                    case ArticleType.HealthyLiving:
+                    case ArticleType.HealthyLife:
                         return "HealthyLifestyleDetails";
-                    case ArticleType.Favourites:
+                    case ArticleType.Favourite:
                         return "FavouritesDetails";
                     default:
                         return string.Empty;

@@ -38,13 +38,13 @@ namespace JALRIFEN.ViewModels
             {
                 switch (ArticleType)
                 {
-                    case ArticleType.Diseases:
+                    case ArticleType.Disease:
                         return "getDiseaseMenu";
                     case ArticleType.Diagnosis:
                         return "getDiagnosisMenu";
-                    case ArticleType.HealthyLiving:
+                    case ArticleType.HealthyLife:
                         return "getHLStyleMenu";
-                    case ArticleType.Favourites:
+                    case ArticleType.Favourite:
                         return "getFavourites";
                     default:
                         return string.Empty;
@@ -62,13 +62,13 @@ namespace JALRIFEN.ViewModels
             {
                 switch (ArticleType)
                 {
-                    case ArticleType.Diseases:
+                    case ArticleType.Disease:
                         return "Diseases";
                     case ArticleType.Diagnosis:
                         return "Diagnosis";
-                    case ArticleType.HealthyLiving:
+                    case ArticleType.HealthyLife:
                         return "HealthyLifestyle";
-                    case ArticleType.Favourites:
+                    case ArticleType.Favourite:
                         return "Favourites";
                     default:
                         return string.Empty;

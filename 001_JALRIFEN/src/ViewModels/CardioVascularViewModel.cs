@@ -1,8 +1,4 @@
 using JALRIFEN.Helpers;
-using JALRIFEN.Models;
-using JALRIFEN.Resources;
-using JALRIFEN.Services;
-using JALRIFEN.Validations;
 using JALRIFEN.Views;
 using Prism.Commands;
 using Prism.Navigation;

@@ -1,5 +1,4 @@
 using System;
-using JALRIFEN.Resources;
 using Prism.Navigation;
 using Prism.Services;
 using Xamarin.Forms;

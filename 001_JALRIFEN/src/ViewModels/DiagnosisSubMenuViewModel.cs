@@ -1,4 +1,3 @@
-using JALRIFEN.Resources;
 using Prism.Navigation;
 using Prism.Services;
 using SharedModel.Response;

@@ -15,7 +15,7 @@ namespace JALRIFEN.ViewModels
         public DiseasesSubMenuViewModel(INavigationService navigationService, IPageDialogService dialogService)
             : base(navigationService, dialogService)
         {
-            ArticleType = ArticleType.Diseases;
+            ArticleType = ArticleType.Disease;
         }
 
         #endregion

@@ -14,7 +14,7 @@ namespace JALRIFEN.ViewModels
         public DiseasesViewModel(INavigationService navigationService, IPageDialogService dialogService)
             : base(navigationService, dialogService)
         {
-            ArticleType = ArticleType.Diseases;
+            ArticleType = ArticleType.Disease;
         }
 
         #endregion

@@ -1,7 +1,6 @@
 using JALRIFEN.Service;
 using Prism.Navigation;
 using Prism.Services;
-using SharedModel.Exception;
 using SharedModel.Request;
 using SharedModel.Response;
 using System;

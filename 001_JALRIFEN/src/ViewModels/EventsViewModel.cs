@@ -2,7 +2,6 @@ using JALRIFEN.Service;
 using Prism.Commands;
 using Prism.Navigation;
 using Prism.Services;
-using SharedModel.Exception;
 using SharedModel.Request;
 using SharedModel.Response;
 using System;

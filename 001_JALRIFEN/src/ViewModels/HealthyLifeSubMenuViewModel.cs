@@ -15,7 +15,7 @@ namespace JALRIFEN.ViewModels
         public HealthyLifeSubMenuViewModel(INavigationService navigationService, IPageDialogService dialogService)
             : base(navigationService, dialogService)
         {
-            ArticleType = ArticleType.HealthyLifestyle;
+            ArticleType = ArticleType.HealthyLife;
         }
 
         #endregion

@@ -14,7 +14,7 @@ namespace JALRIFEN.ViewModels
         public HealthyLifestyleDetailsViewModel(INavigationService navigationService, IPageDialogService dialogService)
             : base(navigationService, dialogService)
         {
-            ArticleType = ArticleType.HealthyLifestyle;
+            ArticleType = ArticleType.HealthyLife;
         }
 
         #endregion

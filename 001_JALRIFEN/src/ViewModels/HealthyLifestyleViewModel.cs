@@ -14,7 +14,7 @@ namespace JALRIFEN.ViewModels
         public HealthyLifestyleViewModel(INavigationService navigationService, IPageDialogService dialogService)
             : base(navigationService, dialogService)
         {
-            ArticleType = ArticleType.HealthyLifestyle;
+            ArticleType = ArticleType.HealthyLife;
         }
 
         #endregion
