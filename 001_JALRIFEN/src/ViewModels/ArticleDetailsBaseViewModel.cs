@@ -54,6 +54,7 @@ namespace JALRIFEN.ViewModels
                         ArticleModel rating = await Service.SharePointConnector.GetArticleRatings(new ArticleRequestModel { Id = ArticleDetails.ID, UserID = Helpers.ApplicationSettings.LoginID });
                         ArticleDetails.Comments = comments.Comments;
                         ArticleDetails.UserRating = rating.UserRating;
+                        RaisePropertyChanged("ArticleDetails");
 
                         await RefreshFavourite();
                     }
@@ -74,6 +75,7 @@ namespace JALRIFEN.ViewModels
                 {
                     ArticleDetails.Comments = string.Empty;
                     ArticleDetails.UserRating = 0;
+                    RaisePropertyChanged("ArticleDetails");
                     await RefreshFavourite();
 
                 }
@@ -95,7 +97,7 @@ namespace JALRIFEN.ViewModels
         public ArticleType ArticleType { get; set; }
 
         /// <summary>
-        /// Articles of type Local offer only removal, and all other types offer only adding.
+        /// Favourite articles offer only removal, and all other types offer only adding.
         /// VisibleDelFav is the exact opposite of this property.
         /// </summary>
         public bool VisibleAddFav
@@ -287,7 +289,7 @@ namespace JALRIFEN.ViewModels
             get { return _showCommentsEditor; }
             set
             {
-                SetProperty(ref _showCommentsEditor, value);
+                SetProperty(ref _showCommentsEditor, value, () => RaisePropertyChanged(nameof(HideCommentsEditor)));
             }
         }
 

@@ -252,6 +252,8 @@ namespace JALRIFEN.ViewModels
                 Result = string.Empty;
                 IdealData = string.Empty;
                 ResultImage = string.Empty;
+                Score = string.Empty;
+                IsVisible = false;
             }
             catch (System.Exception ex)
             {

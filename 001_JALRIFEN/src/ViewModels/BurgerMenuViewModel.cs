@@ -224,14 +224,18 @@ namespace JALRIFEN.ViewModels
             }
 
             var loginRememberService = new LoginRememberService();
-            await loginRememberService.RemoveCredential();
-            await loginRememberService.AddCredential(new CredentialTable()
+            // Only a saved ("remember me") credential is refreshed; none is saved otherwise.
+            if (await loginRememberService.GetCredential() != null)
             {
-                UserID = ApplicationSettings.LoginID,
-                Password = ApplicationSettings.Password,
-                UserFirstName = userName,
-                UserProfileImage = profilePicture
-            });
+                await loginRememberService.RemoveCredential();
+                await loginRememberService.AddCredential(new CredentialTable()
+                {
+                    UserID = ApplicationSettings.LoginID,
+                    Password = ApplicationSettings.Password,
+                    UserFirstName = userName,
+                    UserProfileImage = profilePicture
+                });
+            }
 
             RaisePropertyChanged("Welcome_Label");
             RaisePropertyChanged("EditProfile_Label");

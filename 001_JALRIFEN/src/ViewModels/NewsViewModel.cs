@@ -27,7 +27,11 @@ namespace JALRIFEN.ViewModels
         public override async void OnNavigatingTo(INavigationParameters parameters)
         {
             Title = TranslateExtension.GetValue("News_Title");
-            await LoadArticles();
+            if (ShouldRestoreState)
+            {
+                ShouldRestoreState = false;
+                await LoadArticles();
+            }
         }
 
         async Task LoadArticles()

@@ -30,7 +30,7 @@ namespace JALRIFEN.ViewModels
                 {
                     if (ApplicationSettings.IsLoggedIn)
                     {
-                        await LoadOfflineArticles(false);
+                        await LoadOfflineArticles(true);
                     }
                 }
                 catch (Exception ex)

@@ -406,13 +406,11 @@ namespace JALRIFEN.ViewModels
         bool Validate()
         {
             bool isValid = true;
-            // The result of IsValidFirstName being true is what marks the name invalid here.
-            // IsInvalidFirstName is only ever set to true, never back to false.
-            if (ProfileDetails.FirstName.IsValidFirstName())
+            if (!ProfileDetails.FirstName.IsValidFirstName())
             {
                 isValid = false;
-                IsInvalidFirstName = true;
             }
+            IsInvalidFirstName = !isValid;
             return isValid;
         }
 
