@@ -4,7 +4,7 @@ namespace JALRIFEN.Service
     {
         #region BASEURL
 
-        public const string BASE_URL = "http://203.0.113.10:85";
+        public static string BASE_URL = "http://203.0.113.10:85";
 
         #endregion
 

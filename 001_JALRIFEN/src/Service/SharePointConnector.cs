@@ -88,12 +88,12 @@ namespace JALRIFEN.Service
         /// <returns></returns>
         public static async Task<ArticleMenuContainerModel> GetMenu(string menuType)
         {
-            return await Get<ArticleMenuContainerModel>(new Uri($"http://203.0.113.10:85/{JALRIFEN.Helpers.ApplicationSettings.CurrentLanguage}/{menuType}"));
+            return await Get<ArticleMenuContainerModel>(new Uri($"{ServiceConstants.BASE_URL}/{JALRIFEN.Helpers.ApplicationSettings.CurrentLanguage}/{menuType}"));
         }
 
        public static async Task<ArticleMenuContainerModel> GetWomentHealthMenu()
         {
-            return await Get<ArticleMenuContainerModel>(new Uri($"http://203.0.113.10:85/{JALRIFEN.Helpers.ApplicationSettings.CurrentLanguage}/getWomenHealth"));
+            return await Get<ArticleMenuContainerModel>(new Uri($"{ServiceConstants.BASE_URL}/{JALRIFEN.Helpers.ApplicationSettings.CurrentLanguage}/getWomenHealth"));
         }
 
         public static async Task<byte[]> GetImageArray(string imageURL)
@@ -113,7 +113,7 @@ namespace JALRIFEN.Service
             {
                 return GetArticle();
             }
-            return await Get<ArticleContainerModel>(new Uri($"http://203.0.113.10:85/{JALRIFEN.Helpers.ApplicationSettings.CurrentLanguage}/{articleType}/{menuID}"));
+            return await Get<ArticleContainerModel>(new Uri($"{ServiceConstants.BASE_URL}/{JALRIFEN.Helpers.ApplicationSettings.CurrentLanguage}/{articleType}/{menuID}"));
         }
 
         public static async Task<ArticleContainerModel> GetMoreResource(string resourceType)
@@ -122,7 +122,7 @@ namespace JALRIFEN.Service
             {
                 return GetArticle();
             }
-            return await Get<ArticleContainerModel>(new Uri($"http://203.0.113.10:85/{JALRIFEN.Helpers.ApplicationSettings.CurrentLanguage}/{resourceType}"));
+            return await Get<ArticleContainerModel>(new Uri($"{ServiceConstants.BASE_URL}/{JALRIFEN.Helpers.ApplicationSettings.CurrentLanguage}/{resourceType}"));
         }
 
         public static async Task<ArticleContainerModel> GetTopArticle(string articleType)
@@ -131,41 +131,41 @@ namespace JALRIFEN.Service
             {
                 return GetArticle();
             }
-            return await Get<ArticleContainerModel>(new Uri($"http://203.0.113.10:85/{JALRIFEN.Helpers.ApplicationSettings.CurrentLanguage}/{articleType}"));
+            return await Get<ArticleContainerModel>(new Uri($"{ServiceConstants.BASE_URL}/{JALRIFEN.Helpers.ApplicationSettings.CurrentLanguage}/{articleType}"));
         }
 
         public static async Task<NewsContainerModel> GetAllNews()
         {
-            return await Get<NewsContainerModel>(new Uri($"http://203.0.113.10:85/{JALRIFEN.Helpers.ApplicationSettings.CurrentLanguage}/getAllNews"));
+            return await Get<NewsContainerModel>(new Uri($"{ServiceConstants.BASE_URL}/{JALRIFEN.Helpers.ApplicationSettings.CurrentLanguage}/getAllNews"));
         }
 
         public static async Task<NewsContainerModel> GetTopNews()
         {
-            return await Get<NewsContainerModel>(new Uri($"http://203.0.113.10:85/{JALRIFEN.Helpers.ApplicationSettings.CurrentLanguage}/getnews"));
+            return await Get<NewsContainerModel>(new Uri($"{ServiceConstants.BASE_URL}/{JALRIFEN.Helpers.ApplicationSettings.CurrentLanguage}/getnews"));
         }
 
         public static async Task<CountryContainerModel> GetCountry()
         {
-            return await Get<CountryContainerModel>(new Uri($"http://203.0.113.10:85/{JALRIFEN.Helpers.ApplicationSettings.CurrentLanguage}/getCountry"));
+            return await Get<CountryContainerModel>(new Uri($"{ServiceConstants.BASE_URL}/{JALRIFEN.Helpers.ApplicationSettings.CurrentLanguage}/getCountry"));
         }
 
         public static async Task<SymptomGenderModel> GetSymptomCheckerGender()
         {
-            return await Get<SymptomGenderModel>(new Uri($"http://203.0.113.10:85/{JALRIFEN.Helpers.ApplicationSettings.CurrentLanguage}/getSymGender"));
+            return await Get<SymptomGenderModel>(new Uri($"{ServiceConstants.BASE_URL}/{JALRIFEN.Helpers.ApplicationSettings.CurrentLanguage}/getSymGender"));
         }
         public static async Task<SymptomCategoryModel> GetSymptomCheckerCategory()
         {
-            return await Get<SymptomCategoryModel>(new Uri($"http://203.0.113.10:85/{JALRIFEN.Helpers.ApplicationSettings.CurrentLanguage}/getSymCategory"));
+            return await Get<SymptomCategoryModel>(new Uri($"{ServiceConstants.BASE_URL}/{JALRIFEN.Helpers.ApplicationSettings.CurrentLanguage}/getSymCategory"));
         }
 
         public static async Task<ProfileInterestModel> GetProfileInterest()
         {
-            return await Get<ProfileInterestModel>(new Uri($"http://203.0.113.10:85/{JALRIFEN.Helpers.ApplicationSettings.CurrentLanguage}/getallinterest"));
+            return await Get<ProfileInterestModel>(new Uri($"{ServiceConstants.BASE_URL}/{JALRIFEN.Helpers.ApplicationSettings.CurrentLanguage}/getallinterest"));
         }
 
         public static async Task<HealthContainerModel> GetArabHealth()
         {
-            return await Get<HealthContainerModel>(new Uri($"http://203.0.113.10:85/{JALRIFEN.Helpers.ApplicationSettings.CurrentLanguage}/healthContent"));
+            return await Get<HealthContainerModel>(new Uri($"{ServiceConstants.BASE_URL}/{JALRIFEN.Helpers.ApplicationSettings.CurrentLanguage}/healthContent"));
         }
 
         public static async Task<ArticleModel> GetArticleDetails(ArticleRequestModel articleRequestModel)
@@ -174,7 +174,7 @@ namespace JALRIFEN.Service
             {
                 return GetArticleDetails();
             }
-            var uri = new Uri($"http://203.0.113.10:85/{JALRIFEN.Helpers.ApplicationSettings.CurrentLanguage}/getarticledetails");
+            var uri = new Uri($"{ServiceConstants.BASE_URL}/{JALRIFEN.Helpers.ApplicationSettings.CurrentLanguage}/getarticledetails");
             return await Post<ArticleModel, ArticleRequestModel>(articleRequestModel, uri);
         }
 
@@ -184,7 +184,7 @@ namespace JALRIFEN.Service
             {
                 return GetArticleDetails();
             }
-            var uri = new Uri($"http://203.0.113.10:85/{JALRIFEN.Helpers.ApplicationSettings.CurrentLanguage}/getarticlesearchdetails");
+            var uri = new Uri($"{ServiceConstants.BASE_URL}/{JALRIFEN.Helpers.ApplicationSettings.CurrentLanguage}/getarticlesearchdetails");
             return await Post<ArticleModel, ArticleRequestModel>(articleRequestModel, uri);
         }
 
@@ -194,7 +194,7 @@ namespace JALRIFEN.Service
             {
                 return GetArticleDetails();
             }
-            var uri = new Uri($"http://203.0.113.10:85/{JALRIFEN.Helpers.ApplicationSettings.CurrentLanguage}/getarticlecomments");
+            var uri = new Uri($"{ServiceConstants.BASE_URL}/{JALRIFEN.Helpers.ApplicationSettings.CurrentLanguage}/getarticlecomments");
             return await Post<ArticleModel, ArticleRequestModel>(articleRequestModel, uri);
         }
         public static async Task<ArticleModel> GetArticleRatings(ArticleRequestModel articleRequestModel)
@@ -203,59 +203,59 @@ namespace JALRIFEN.Service
             {
                 return GetArticleDetails();
             }
-            var uri = new Uri($"http://203.0.113.10:85/{JALRIFEN.Helpers.ApplicationSettings.CurrentLanguage}/getarticlerating");
+            var uri = new Uri($"{ServiceConstants.BASE_URL}/{JALRIFEN.Helpers.ApplicationSettings.CurrentLanguage}/getarticlerating");
             return await Post<ArticleModel, ArticleRequestModel>(articleRequestModel, uri);
         }
         public static async Task<ProfileUserModel> AuthenticateUser(RegisterUserRequestModel registerUserModel)
         {
-            var uri = new Uri("http://203.0.113.10:85/loginuser");
+            var uri = new Uri(ServiceConstants.BASE_URL + "/loginuser");
             return await Post<ProfileUserModel, RegisterUserRequestModel>(registerUserModel, uri);
         }
         public static async Task<BaseResponse> ForgetUserPassword(BaseRequest baseRequest)
         {
-            var uri = new Uri("http://203.0.113.10:85/forgetpassword");
+            var uri = new Uri(ServiceConstants.BASE_URL + "/forgetpassword");
             return await Post<BaseResponse, BaseRequest>(baseRequest, uri);
         }
         public static async Task<ArticleModel> UpdateArticleComment(ArticleCommentsModel articleCommentsModel)
         {
-            var uri = new Uri($"http://203.0.113.10:85/{JALRIFEN.Helpers.ApplicationSettings.CurrentLanguage}/updatecomment");
+            var uri = new Uri($"{ServiceConstants.BASE_URL}/{JALRIFEN.Helpers.ApplicationSettings.CurrentLanguage}/updatecomment");
             return await Post<ArticleModel, ArticleCommentsModel>(articleCommentsModel, uri);
         }
 
         public static async Task<ArticleModel> UpdateArticleRating(ArticleRatingModel articleRatingModel)
         {
-            var uri = new Uri($"http://203.0.113.10:85/{JALRIFEN.Helpers.ApplicationSettings.CurrentLanguage}/updaterating");
+            var uri = new Uri($"{ServiceConstants.BASE_URL}/{JALRIFEN.Helpers.ApplicationSettings.CurrentLanguage}/updaterating");
             return await Post<ArticleModel, ArticleRatingModel>(articleRatingModel, uri);
         }
         public static async Task<PdfModel> GetArticlePDF(PdfRequestModel pdfRequestModel)
         {
-            var uri = new Uri($"http://203.0.113.10:85/{JALRIFEN.Helpers.ApplicationSettings.CurrentLanguage}/getpdf");
+            var uri = new Uri($"{ServiceConstants.BASE_URL}/{JALRIFEN.Helpers.ApplicationSettings.CurrentLanguage}/getpdf");
             return await Post<PdfModel, PdfRequestModel>(pdfRequestModel, uri);
         }
         public static async Task<NewsModel> GetNewsDetails(BaseRequest baseRequestModel)
         {
-            var uri = new Uri($"http://203.0.113.10:85/{JALRIFEN.Helpers.ApplicationSettings.CurrentLanguage}/getnewsdetails");
+            var uri = new Uri($"{ServiceConstants.BASE_URL}/{JALRIFEN.Helpers.ApplicationSettings.CurrentLanguage}/getnewsdetails");
             return await Post<NewsModel, BaseRequest>(baseRequestModel, uri);
         }
         public static async Task<NewsModel> GetNewsSearchDetails(ArticleRequestModel articleRequestModel)
         {
-            var uri = new Uri($"http://203.0.113.10:85/{JALRIFEN.Helpers.ApplicationSettings.CurrentLanguage}/getnewssearchdetails");
+            var uri = new Uri($"{ServiceConstants.BASE_URL}/{JALRIFEN.Helpers.ApplicationSettings.CurrentLanguage}/getnewssearchdetails");
             return await Post<NewsModel, BaseRequest>(articleRequestModel, uri);
         }
         public static async Task<BaseResponse> RegisterUser(RegisterUserRequestModel registerUserModel)
         {
-            var uri = new Uri("http://203.0.113.10:85/registeruser");
+            var uri = new Uri(ServiceConstants.BASE_URL + "/registeruser");
             return await Post<BaseResponse, RegisterUserRequestModel>(registerUserModel, uri);
         }
         public static async Task<FavouritesModel> GetFavouriteArticleList(BaseRequest baseRequest)
         {
-            var uri = new Uri("http://203.0.113.10:85/getfavlist");
+            var uri = new Uri(ServiceConstants.BASE_URL + "/getfavlist");
             return await Post<FavouritesModel, BaseRequest>(baseRequest, uri);
         }
 
         public static async Task<ArticleContainerModel> GetFavouriteCount(BaseRequest baseRequest)
         {
-            var uri = new Uri("http://203.0.113.10:85/getfavcount");
+            var uri = new Uri(ServiceConstants.BASE_URL + "/getfavcount");
             return await Post<ArticleContainerModel, BaseRequest>(baseRequest, uri);
         }
 
@@ -265,67 +265,67 @@ namespace JALRIFEN.Service
             {
                 return GetArticle();
             }
-            var uri = new Uri($"http://203.0.113.10:85/{JALRIFEN.Helpers.ApplicationSettings.CurrentLanguage}/getFaourite");
+            var uri = new Uri($"{ServiceConstants.BASE_URL}/{JALRIFEN.Helpers.ApplicationSettings.CurrentLanguage}/getFaourite");
             return await Post<ArticleContainerModel, FavouriteRequestModel>(favouriteRequestModel, uri);
         }
 
         public static async Task<BaseResponse> AddFavouriteArticle(BaseRequest baseRequest)
         {
-            var uri = new Uri($"http://203.0.113.10:85/{JALRIFEN.Helpers.ApplicationSettings.CurrentLanguage}/addfavourite");
+            var uri = new Uri($"{ServiceConstants.BASE_URL}/{JALRIFEN.Helpers.ApplicationSettings.CurrentLanguage}/addfavourite");
             return await Post<BaseResponse, BaseRequest>(baseRequest, uri);
         }
 
         public static async Task<BaseResponse> DeleteFavouriteArticle(BaseRequest baseRequest)
         {
-            var uri = new Uri($"http://203.0.113.10:85/{JALRIFEN.Helpers.ApplicationSettings.CurrentLanguage}/deletefavourite");
+            var uri = new Uri($"{ServiceConstants.BASE_URL}/{JALRIFEN.Helpers.ApplicationSettings.CurrentLanguage}/deletefavourite");
             return await Post<BaseResponse, BaseRequest>(baseRequest, uri);
         }
 
         public static async Task<EventContainerModel> GetEvents(EventRequestModel eventRequestModel)
         {
-            var uri = new Uri($"http://203.0.113.10:85/{JALRIFEN.Helpers.ApplicationSettings.CurrentLanguage}/getevents");
+            var uri = new Uri($"{ServiceConstants.BASE_URL}/{JALRIFEN.Helpers.ApplicationSettings.CurrentLanguage}/getevents");
             return await Post<EventContainerModel, EventRequestModel>(eventRequestModel, uri);
         }
 
         public static async Task<EventModel> GetEventDetails(BaseRequest baseRequest)
         {
-            var uri = new Uri($"http://203.0.113.10:85/{JALRIFEN.Helpers.ApplicationSettings.CurrentLanguage}/geteventdetails");
+            var uri = new Uri($"{ServiceConstants.BASE_URL}/{JALRIFEN.Helpers.ApplicationSettings.CurrentLanguage}/geteventdetails");
             return await Post<EventModel, BaseRequest>(baseRequest, uri);
         }
 
         public static async Task<ProfileUserModel> GetProfileDetails(BaseRequest baseRequest)
         {
-            var uri = new Uri("http://203.0.113.10:85/getprofile");
+            var uri = new Uri(ServiceConstants.BASE_URL + "/getprofile");
             return await Post<ProfileUserModel, BaseRequest>(baseRequest, uri);
         }
 
         public static async Task<BaseResponse> UpdateProfile(ProfileUserModel profileUserModel)
         {
-            var uri = new Uri("http://203.0.113.10:85/updateprofile");
+            var uri = new Uri(ServiceConstants.BASE_URL + "/updateprofile");
             return await Post<BaseResponse, ProfileUserModel>(profileUserModel, uri);
         }
 
         public static async Task<SymptomContainerModel> GetSymptoms(SymptomRequestModel symptomRequestModel)
         {
-            var uri = new Uri($"http://203.0.113.10:85/{JALRIFEN.Helpers.ApplicationSettings.CurrentLanguage}/getSymptoms");
+            var uri = new Uri($"{ServiceConstants.BASE_URL}/{JALRIFEN.Helpers.ApplicationSettings.CurrentLanguage}/getSymptoms");
             return await Post<SymptomContainerModel, SymptomRequestModel>(symptomRequestModel, uri);
         }
 
         public static async Task<SymptomContentModel> GetSymptomContent(SymptomContentRequestModel symptomContentRequestModel)
         {
-            var uri = new Uri($"http://203.0.113.10:85/{JALRIFEN.Helpers.ApplicationSettings.CurrentLanguage}/getSymContent");
+            var uri = new Uri($"{ServiceConstants.BASE_URL}/{JALRIFEN.Helpers.ApplicationSettings.CurrentLanguage}/getSymContent");
             return await Post<SymptomContentModel, SymptomContentRequestModel>(symptomContentRequestModel, uri);
         }
 
         public static async Task<SearchContainerModel> GetSearch(SearchRequestModel searchRequestModel)
         {
-            var uri = new Uri($"http://203.0.113.10:85/{JALRIFEN.Helpers.ApplicationSettings.CurrentLanguage}/search");
+            var uri = new Uri($"{ServiceConstants.BASE_URL}/{JALRIFEN.Helpers.ApplicationSettings.CurrentLanguage}/search");
             return await Post<SearchContainerModel, SearchRequestModel>(searchRequestModel, uri);
         }
 
         public static async Task<DictionaryResultContainerModel> GetDictionary(SearchRequestModel searchRequestModel)
         {
-            var uri = new Uri($"http://203.0.113.10:85/{JALRIFEN.Helpers.ApplicationSettings.CurrentLanguage}/dictionarySearch");
+            var uri = new Uri($"{ServiceConstants.BASE_URL}/{JALRIFEN.Helpers.ApplicationSettings.CurrentLanguage}/dictionarySearch");
             return await Post<DictionaryResultContainerModel, SearchRequestModel>(searchRequestModel, uri);
         }
 
