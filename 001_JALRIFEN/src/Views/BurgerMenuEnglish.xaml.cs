@@ -1,0 +1,15 @@
+using Rg.Plugins.Popup.Pages;
+using Xamarin.Forms.Xaml;
+
+namespace JALRIFEN.Views
+{
+    [XamlCompilation(XamlCompilationOptions.Compile)]
+    public partial class BurgerMenuEnglish : PopupPage
+    {
+        public BurgerMenuEnglish()
+        {
+            // A popup over the stack, not a page in it: App.BurgerMenuViewSingleton sets the BindingContext.
+            InitializeComponent();
+        }
+    }
+}
