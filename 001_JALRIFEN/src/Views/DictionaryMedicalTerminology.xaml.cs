@@ -1,0 +1,15 @@
+using Xamarin.Forms;
+using Xamarin.Forms.Xaml;
+
+namespace JALRIFEN.Views
+{
+    [XamlCompilation(XamlCompilationOptions.Compile)]
+    public partial class DictionaryMedicalTerminology : ContentPage
+    {
+        public DictionaryMedicalTerminology()
+        {
+            App.BurgerMenuSetupAsync(this);
+            InitializeComponent();
+        }
+    }
+}
