@@ -15,8 +15,7 @@ namespace JALRIFEN.Linux
         public static async Task Main()
         {
             LinuxPlatform.Init();
-            // TODO: enable once BASE_URL is a settable static field (it is a const on this branch).
-            // ServiceConstants.BASE_URL = Environment.GetEnvironmentVariable("JALRIFEN_SERVER") ?? ServiceConstants.BASE_URL;
+            ServiceConstants.BASE_URL = Environment.GetEnvironmentVariable("JALRIFEN_SERVER") ?? ServiceConstants.BASE_URL;
             var app = new App();
             ConsolePlatform.LoadApplication(app);
 
