@@ -126,6 +126,25 @@ namespace Xamarin.Forms.Platform.Console
             public IResourceDictionary GetSystemResources() => new ResourceDictionary();
         }
 
+        // The application's own storage: a folder in the temporary directory.
+        class FolderStore : IIsolatedStorageFile
+        {
+            static readonly string Root = Path.Combine(Path.GetTempPath(), "Xamarin.Forms.Console");
+
+            public Task CreateDirectoryAsync(string path) => Task.FromResult(Directory.CreateDirectory(Path.Combine(Root, path)));
+
+            public Task<bool> GetDirectoryExistsAsync(string path) => Task.FromResult(Directory.Exists(Path.Combine(Root, path)));
+
+            public Task<bool> GetFileExistsAsync(string path) => Task.FromResult(File.Exists(Path.Combine(Root, path)));
+
+            public Task<DateTimeOffset> GetLastWriteTimeAsync(string path) => Task.FromResult((DateTimeOffset)File.GetLastWriteTime(Path.Combine(Root, path)));
+
+            public Task<Stream> OpenFileAsync(string path, FileMode mode, FileAccess access) => OpenFileAsync(path, mode, access, FileShare.Read);
+
+            public Task<Stream> OpenFileAsync(string path, FileMode mode, FileAccess access, FileShare share)
+                => Task.FromResult((Stream)new FileStream(Path.Combine(Root, path), mode, access, share));
+        }
+
         class ConsoleTicker : Ticker
         {
             Timer _timer;
@@ -169,7 +188,8 @@ namespace Xamarin.Forms.Platform.Console
 
             public Task<Stream> GetStreamAsync(Uri uri, CancellationToken cancellationToken) => throw new NotSupportedException();
 
-            public IIsolatedStorageFile GetUserStoreForApplication() => throw new NotSupportedException();
+            // UriImageSource keeps its image cache in this store.
+            public IIsolatedStorageFile GetUserStoreForApplication() => new FolderStore();
 
             public void OpenUriAction(Uri uri)
             {
