@@ -15,7 +15,8 @@ namespace JALRIFEN.Linux
         public static async Task Main()
         {
             LinuxPlatform.Init();
-            ServiceConstants.BASE_URL = Environment.GetEnvironmentVariable("JALRIFEN_SERVER") ?? ServiceConstants.BASE_URL;
+            // The server on this machine, unless JALRIFEN_SERVER names another.
+            ServiceConstants.BASE_URL = Environment.GetEnvironmentVariable("JALRIFEN_SERVER") ?? "http://127.0.0.1:5085";
             var app = new App();
             ConsolePlatform.LoadApplication(app);
 

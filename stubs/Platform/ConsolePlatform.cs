@@ -33,11 +33,14 @@ namespace Xamarin.Forms.Platform.Console
         // Like Forms.Init on a device: the device services and the alert answerer. Safe to call again.
         public static void Init()
         {
-            if (_initialized)
-                return;
-            _initialized = true;
-            Device.PlatformServices = new ConsoleServices();
-            DependencyService.Register<ISystemResourcesProvider, ConsoleResources>();
+            if (!_initialized)
+            {
+                _initialized = true;
+                Device.PlatformServices = new ConsoleServices();
+                DependencyService.Register<ISystemResourcesProvider, ConsoleResources>();
+            }
+            // Subscribed anew on every call, so the answerer survives a cleared MessagingCenter.
+            MessagingCenter.Unsubscribe<Page, AlertArguments>(Subscriber, Page.AlertSignalName);
             MessagingCenter.Subscribe<Page, AlertArguments>(Subscriber, Page.AlertSignalName, (page, alert) =>
             {
                 lock (Alerts)

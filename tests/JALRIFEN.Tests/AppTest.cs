@@ -1,0 +1,144 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Threading.Tasks;
+using System.Windows.Input;
+using JALRIFEN.Controls;
+using JALRIFEN.Helpers;
+using JALRIFEN.Linux;
+using JALRIFEN.Server;
+using JALRIFEN.Service;
+using JALRIFEN.ViewModels;
+using Microsoft.AspNetCore.Builder;
+using Rg.Plugins.Popup.Services;
+using Xamarin.Forms;
+using Xamarin.Forms.Platform.Console;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace JALRIFEN.Tests
+{
+    /// <summary>
+    /// Runs the app as its head does, against the server stand-in started in this process on
+    /// 127.0.0.1; each test starts from its own data folder, and acts through the page shown.
+    /// </summary>
+    public abstract class AppTest : IDisposable
+    {
+        static readonly WebApplication Server = StartServer();
+        protected readonly string DataFolder = Directory.CreateTempSubdirectory("jalrifen").FullName;
+
+        static WebApplication StartServer()
+        {
+            var server = JalrifenServer.Build(new[] { "--urls", "http://127.0.0.1:0" });
+            server.StartAsync().Wait();
+            return server;
+        }
+
+        protected static string ServerUrl => Server.Urls.First();
+
+        protected static List<Xamarin.Forms.Internals.AlertArguments> Alerts => ConsolePlatform.Alerts;
+
+        protected static Page Page => ConsolePlatform.CurrentPage;
+
+        protected static T ViewModel<T>() where T : class => Page.BindingContext as T;
+
+        /// <summary>
+        /// Starts the app as a new process would (the data folder is kept between starts) and
+        /// waits until Home has loaded.
+        /// </summary>
+        protected async Task<HomeViewModel> Start()
+        {
+            Environment.SetEnvironmentVariable("JALRIFEN_DATA", DataFolder);
+            foreach (var field in typeof(ApplicationSettings).GetFields(BindingFlags.Static | BindingFlags.NonPublic | BindingFlags.Public)
+                .Where(f => !f.IsInitOnly && !f.IsLiteral))
+                field.SetValue(null, null);
+            typeof(MessagingCenter).GetMethod("ClearSubscribers", BindingFlags.Static | BindingFlags.NonPublic).Invoke(null, null);
+            while (PopupNavigation.PopupStack.Count > 0)
+                await PopupNavigation.PopAsync();
+            Alerts.Clear();
+            ConsolePlatform.OpenedUris.Clear();
+            ConsolePlatform.Answers.Clear();
+            LinuxPlatform.Init();
+            ServiceConstants.BASE_URL = ServerUrl.TrimEnd('/');
+            var app = new App();
+            ConsolePlatform.LoadApplication(app);
+            var home = ViewModel<HomeViewModel>();
+            Assert.True(await ConsolePlatform.WaitUntil(() => home.TopNews != null || Alerts.Any(), 15000));
+            return home;
+        }
+
+        /// <summary>
+        /// Waits until the condition holds, failing the test after the timeout.
+        /// </summary>
+        protected static async Task Until(Func<bool> condition, int timeout = 10000)
+        {
+            Assert.True(await ConsolePlatform.WaitUntil(condition, timeout), "timed out");
+        }
+
+        protected static async Task<T> Opened<T>() where T : Page
+        {
+            await Until(() => Page is T && !((Page.BindingContext as BaseViewModel)?.IsBusy ?? false));
+            return (T)Page;
+        }
+
+        /// <summary>
+        /// Every element under the root, gesture recognizers included.
+        /// </summary>
+        protected static IEnumerable<object> Tree(Element root)
+        {
+            yield return root;
+            if (root is View view)
+                foreach (var gesture in view.GestureRecognizers)
+                    yield return gesture;
+            foreach (var child in ((IElementController)root).LogicalChildren)
+                foreach (var item in Tree(child))
+                    yield return item;
+        }
+
+        /// <summary>
+        /// Finds the control on the page bound to the command (with this parameter, when given)
+        /// and runs it as a tap would; a list passes the tapped item.
+        /// </summary>
+        protected static void Tap(ICommand command, object parameter = null, Element root = null)
+        {
+            foreach (var item in Tree(root ?? Page))
+            {
+                switch (item)
+                {
+                    case Button button when button.Command == command && (parameter == null || Equals(button.CommandParameter, parameter)):
+                        command.Execute(button.CommandParameter);
+                        return;
+                    case TapGestureRecognizer tap when tap.Command == command && (parameter == null || Equals(tap.CommandParameter, parameter)):
+                        command.Execute(tap.CommandParameter);
+                        return;
+                    case CustomListView list when list.ItemTapCommand == command && list.ItemsSource.Cast<object>().Contains(parameter):
+                        command.Execute(parameter);
+                        return;
+                    case ExtendedListView list when list.ItemTapCommand == command && list.ItemsSource.Cast<object>().Contains(parameter):
+                        command.Execute(parameter);
+                        return;
+                }
+            }
+            Assert.Fail("no control on " + Page.GetType().Name + " runs that command");
+        }
+
+        /// <summary>
+        /// The texts the page shows.
+        /// </summary>
+        protected static string Screen(Element root = null) => string.Join("\n", ConsolePlatform.Render(root ?? Page));
+
+        public void Dispose()
+        {
+            try
+            {
+                Directory.Delete(DataFolder, true);
+            }
+            catch (IOException)
+            {
+            }
+        }
+    }
+}
