@@ -99,30 +99,36 @@ namespace JALRIFEN.Tests
         }
 
         /// <summary>
-        /// Finds the control on the page bound to the command (with this parameter, when given)
-        /// and runs it as a tap would; a list passes the tapped item.
+        /// Finds the control on the page whose command is bound to the view-model member of that
+        /// name (with this parameter, when given) and runs it as a tap would; a list passes the
+        /// tapped item.
         /// </summary>
-        protected static void Tap(ICommand command, object parameter = null, Element root = null)
+        protected static void Tap(string command, object parameter = null, Element root = null)
         {
-            foreach (var item in Tree(root ?? Page))
+            foreach (var item in Tree(root ?? Page).OfType<BindableObject>())
             {
-                switch (item)
-                {
-                    case Button button when button.Command == command && (parameter == null || Equals(button.CommandParameter, parameter)):
-                        command.Execute(button.CommandParameter);
-                        return;
-                    case TapGestureRecognizer tap when tap.Command == command && (parameter == null || Equals(tap.CommandParameter, parameter)):
-                        command.Execute(tap.CommandParameter);
-                        return;
-                    case CustomListView list when list.ItemTapCommand == command && list.ItemsSource.Cast<object>().Contains(parameter):
-                        command.Execute(parameter);
-                        return;
-                    case ExtendedListView list when list.ItemTapCommand == command && list.ItemsSource.Cast<object>().Contains(parameter):
-                        command.Execute(parameter);
-                        return;
-                }
+                var property = item is Button ? Button.CommandProperty
+                    : item is TapGestureRecognizer ? TapGestureRecognizer.CommandProperty
+                    : item is CustomListView ? CustomListView.ItemTapCommandProperty
+                    : item is ExtendedListView ? ExtendedListView.ItemTapCommandProperty : null;
+                if (property == null || BindingPath(item, property) != command)
+                    continue;
+                var isList = item is ListView;
+                var bound = isList ? parameter : item.GetValue(item is Button ? Button.CommandParameterProperty : TapGestureRecognizer.CommandParameterProperty);
+                if (parameter != null && !Equals(bound, parameter)
+                    || isList && !((ListView)item).ItemsSource.Cast<object>().Contains(parameter))
+                    continue;
+                ((ICommand)item.GetValue(property)).Execute(bound);
+                return;
             }
-            Assert.Fail("no control on " + Page.GetType().Name + " runs that command");
+            Assert.Fail("no control on " + Page.GetType().Name + " runs " + command);
+        }
+
+        static string BindingPath(BindableObject item, BindableProperty property)
+        {
+            var context = typeof(BindableObject).GetMethod("GetContext", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(item, new object[] { property });
+            var binding = context?.GetType().GetField("Binding")?.GetValue(context) as Binding;
+            return binding?.Path;
         }
 
         /// <summary>
