@@ -94,12 +94,20 @@ namespace JALRIFEN.Tests
         {
             await Start();
             var events = await Events();
-            // Next year's button, and its first month with events on the server
-            var year = events.Year[1];
-            var month = 0;
+            // The first year button after this year's with a month of events on the server, and that month
+            int year = 0, month = 0;
             EventContainerModel answer = null;
-            while (answer == null || answer.EventList.Count == 0)
-                answer = await Server<EventContainerModel>("getevents", new EventRequestModel { StartDateTime = new DateTime(year, ++month, 1) });
+            foreach (var y in events.Year.Skip(1))
+            {
+                for (var m = 1; m <= 12 && year == 0; m++)
+                {
+                    answer = await Server<EventContainerModel>("getevents", new EventRequestModel { StartDateTime = new DateTime(y, m, 1) });
+                    if (answer.EventList.Count > 0)
+                        (year, month) = (y, m);
+                }
+                if (year != 0)
+                    break;
+            }
             Tap(nameof(events.YearChangeCommand), year);
             await Until(() => !events.IsBusy);
             Tap(nameof(events.MonthChangeCommand), month);
