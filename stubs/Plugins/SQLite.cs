@@ -48,7 +48,8 @@ namespace SQLite.Net
 
         internal static PropertyInfo[] Columns(Type type) => type.GetProperties().Where(p => p.CanRead && p.CanWrite).ToArray();
 
-        internal static PropertyInfo Key(Type type) => Columns(type).First(p => p.IsDefined(typeof(PrimaryKeyAttribute)));
+        // Null for a table without a key: its rows can be inserted, read and deleted all at once.
+        internal static PropertyInfo Key(Type type) => Columns(type).FirstOrDefault(p => p.IsDefined(typeof(PrimaryKeyAttribute)));
 
         internal static SqliteCommand Command(SqliteConnection connection, string sql, IEnumerable<object> args)
         {
@@ -86,7 +87,7 @@ namespace SQLite.Net
             return Run(c =>
             {
                 var id = Convert.ToInt64(Command(c, sql, columns.Select(p => p.GetValue(row))).ExecuteScalar());
-                if (key.IsDefined(typeof(AutoIncrementAttribute)))
+                if (key != null && key.IsDefined(typeof(AutoIncrementAttribute)))
                     key.SetValue(row, Convert.ChangeType(id, key.PropertyType));
                 return 1;
             });

@@ -153,7 +153,9 @@ namespace Prism.Navigation
             if (page.Navigation.NavigationStack.Count < 2)
                 return false;
             var parameters = new NavigationParameters();
+            _goingBack = true;
             await page.Navigation.PopAsync(false);
+            _goingBack = false;
             var back = TopPage(Application.Current.MainPage);
             Call<INavigatedAware>(page, x => x.OnNavigatedFrom(parameters));
             Call<INavigatingAware>(back, x => x.OnNavigatingTo(parameters));
@@ -176,7 +178,22 @@ namespace Prism.Navigation
             var page = (Page)Activator.CreateInstance(type);
             if (page.BindingContext == null)
                 Autowire(page, page);
+            if (page is NavigationPage navigationPage)
+                navigationPage.Popped += (sender, e) => SystemGoBack(navigationPage, e.Page);
             return page;
+        }
+
+        static bool _goingBack;
+
+        // A pop not made by GoBackAsync (device back, or RemovePage of the current page, which pops;
+        // on a device it ends after the navigation that asked for it): the page shown is navigated to.
+        static void SystemGoBack(NavigationPage navigationPage, Page popped)
+        {
+            if (_goingBack)
+                return;
+            var parameters = new NavigationParameters();
+            Call<INavigatedAware>(popped, x => x.OnNavigatedFrom(parameters));
+            Call<INavigatedAware>(navigationPage.CurrentPage, x => x.OnNavigatedTo(parameters));
         }
 
         // Views.X gets ViewModels.XViewModel, built with a navigation service bound to the page and a dialog service.
