@@ -1,0 +1,314 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Net.Http;
+using System.Threading.Tasks;
+using JALRIFEN.Controls;
+using JALRIFEN.Helpers;
+using JALRIFEN.ViewModels;
+using JALRIFEN.Views;
+using Newtonsoft.Json;
+using Newtonsoft.Json.Linq;
+using Rg.Plugins.Popup.Pages;
+using Rg.Plugins.Popup.Services;
+using SharedModel.Response;
+using Xamarin.Forms;
+using Xunit;
+
+namespace JALRIFEN.Tests
+{
+    public class HomeAccountTests : AppTest
+    {
+        const string Sara = "sara@example.com";
+        static readonly HttpClient Http = new HttpClient();
+
+        static async Task<string> Server(string route, object body = null)
+        {
+            return body == null ? await Http.GetStringAsync(ServerUrl + route)
+                : await (await Http.PostAsync(ServerUrl + route, new StringContent(JsonConvert.SerializeObject(body)))).Content.ReadAsStringAsync();
+        }
+
+        // The titles in the lists of a server answer.
+        static async Task<List<string>> Titles(string route, object body = null)
+        {
+            return JObject.Parse(await Server(route, body)).SelectTokens("$.*[*].Title").Select(t => (string)t).ToList();
+        }
+
+        static async Task<ProfileUserModel> ServerProfile(string email)
+        {
+            return JsonConvert.DeserializeObject<ProfileUserModel>(await Server("/getprofile", new { UserID = email }));
+        }
+
+        static BurgerMenuViewModel Menu => App.Current.BurgerMenuViewModelSingleton;
+
+        static string Text(string key) => TranslateExtension.GetValue(key);
+
+        // Opens the burger menu from the page header; returns the popup.
+        static async Task<PopupPage> OpenMenu()
+        {
+            var count = PopupNavigation.PopupStack.Count;
+            Tap(nameof(BaseViewModel.BurgerMenuCommand));
+            await Until(() => PopupNavigation.PopupStack.Count == count + 1);
+            return PopupNavigation.PopupStack.Last();
+        }
+
+        // Taps the menu row that leads to target.
+        static async Task MenuRow(string target)
+        {
+            var popup = await OpenMenu();
+            var row = Menu.BurgerTopMenuList.Concat(Menu.BurgerMiddleMenuList).Concat(Menu.BurgerBottomMenuList).Single(m => m.NavigateParameter == target);
+            Tap(nameof(Menu.MenuNavigateCommand), row, popup);
+        }
+
+        // Menu → Log in; with an email, types it and the password and submits.
+        static async Task<LoginViewModel> LogIn(string email = null, string password = null, bool remember = true)
+        {
+            await MenuRow("LoginCommand");
+            var login = (LoginViewModel)(await Opened<Login>()).BindingContext;
+            if (email != null)
+            {
+                login.UserID = email;
+                login.Password = password;
+                login.IsRememberMe = remember;
+                Tap(nameof(login.SubmitCommand));
+                await Until(() => Page is Home && ApplicationSettings.IsLoggedIn);
+            }
+            return login;
+        }
+
+        [Fact]
+        public async Task HomeTabsShowTheirContentAndANewsItemOpensItsDetails()
+        {
+            var home = await Start();
+            var now = DateTime.Now;
+            var tabs = new Dictionary<string, List<string>>
+            {
+                ["News"] = await Titles("/ar/getnews"),
+                ["HealthTips"] = await Titles("/ar/getHLStyle"),
+                ["Disease"] = await Titles("/ar/getDisease"),
+                // This month's events (there may be none) under the year buttons
+                ["Events"] = (await Titles("/ar/getevents", new { StartDateTime = new DateTime(now.Year, now.Month, 1) })).Append(now.Year.ToString()).ToList(),
+                ["Application"] = new List<string> { Text("SymptomChecker_Menu"), Text("BMI_App") },
+            };
+            foreach (var tab in tabs)
+            {
+                Tap(nameof(home.RefreshTabCommand), tab.Key);
+                await Until(() => !home.IsBusy && tab.Value.All(Screen().Contains));
+                foreach (var other in new[] { "News", "HealthTips", "Disease" }.Where(t => t != tab.Key))
+                    Assert.DoesNotContain(tabs[other][0], Screen());
+            }
+
+            Tap(nameof(home.RefreshTabCommand), "News");
+            await Until(() => home.NewsList.Any());
+            var news = home.NewsList[1];
+            Tap(nameof(home.ReadMoreCommand), news);
+            var details = (NewsDetailsViewModel)(await Opened<NewsDetails>()).BindingContext;
+            await Until(() => details.NewsDetails?.ID == news.ID);
+            Assert.Contains(news.Title, Screen());
+            Assert.Empty(Alerts);
+        }
+
+        [Fact]
+        public async Task MenuEntryOpensItsPageAndTheMenuOpensAgain()
+        {
+            await Start();
+            var popup = await OpenMenu();
+            Assert.True(App.Current.HasMenuOpen);
+            var row = Menu.BurgerMiddleMenuList.Single(m => m.NavigateParameter == "AboutUs");
+            Tap(nameof(Menu.MenuNavigateCommand), row, popup);
+
+            await Opened<AboutUs>();
+            Assert.Contains(Text("AboutUs_Title"), Screen());
+            Assert.Empty(PopupNavigation.PopupStack);
+            Assert.False(App.Current.HasMenuOpen);
+            Assert.NotSame(popup, await OpenMenu());
+            Assert.Empty(Alerts);
+        }
+
+        [Fact]
+        public async Task EnglishChosenInSettingsShowsHomeInEnglishAndIsKept()
+        {
+            await Start();
+            var arabicTitle = Text("Home_Title");
+            var englishNews = (await Titles("/en/getnews"))[0];
+            await MenuRow("Settings");
+            await Opened<Settings>();
+            Tap(nameof(SettingsViewModel.LanguageChangeCommand), "false");
+
+            await Until(() => Page is Home && ViewModel<HomeViewModel>().TopNews?.Title == englishNews && !ViewModel<HomeViewModel>().IsBusy);
+            Assert.NotEqual(arabicTitle, Text("Home_Title"));
+            Assert.Contains(Text("Home_Title"), Screen());
+            Assert.Contains(englishNews, Screen());
+            Assert.Equal(Text("Home_Menu"), Menu.BurgerTopMenuList[0].MenuName);
+
+            var home = await Start();
+            Assert.Equal(englishNews, home.TopNews.Title);
+            Assert.Contains(Text("Home_Title"), Screen());
+            Assert.True(home.IsEnglish);
+        }
+
+        [Fact]
+        public async Task RegisterRefusesABadEmailThenRegistersAndLogsIn()
+        {
+            await Start();
+            var login = await LogIn();
+            Tap(nameof(login.RegisterCommand));
+            var register = (RegisterViewModel)(await Opened<Register>()).BindingContext;
+            var email = Guid.NewGuid().ToString("N") + "@example.com";
+            register.UserID = "no-email";
+            register.Password = register.ConfirmPassword = "Secret#1";
+            Tap(nameof(register.SubmitCommand));
+            Assert.Equal(Text("InvalidUserEmail"), register.ValidationErrorMessage);
+            Assert.Contains(register.ValidationErrorMessage, Screen());
+            Assert.IsType<Register>(Page);
+
+            register.UserID = email;
+            Assert.Equal("", register.ValidationErrorMessage);
+            Tap(nameof(register.SubmitCommand));
+            await Until(() => Page is Home && ApplicationSettings.IsLoggedIn);
+            Assert.Contains(Alerts, a => a.Message == Text("RegisterSuccess_Message"));
+            Assert.True((await ServerProfile(email)).Success);
+            Assert.Equal(email, ApplicationSettings.LoginID);
+            Assert.Equal("LogoutCommand", Menu.BurgerBottomMenuList.Last().NavigateParameter);
+        }
+
+        [Fact]
+        public async Task LoginRefusesAWrongPasswordSendsAForgottenOneAndLogsIn()
+        {
+            await Start();
+            var login = await LogIn();
+            login.UserID = Sara;
+            login.Password = "wrong";
+            Tap(nameof(login.SubmitCommand));
+            await Until(() => Alerts.Any());
+            Assert.Equal(Text("Error"), Alerts[0].Title);
+            Assert.False(ApplicationSettings.IsLoggedIn);
+            Assert.IsType<Login>(Page);
+
+            Tap(nameof(login.ForgetLoginCommand));
+            await Until(() => Alerts.Count == 2);
+            Assert.Equal(Text("ForgetPassword_Success"), Alerts[1].Message);
+
+            login.Password = "Sara#2026";
+            Tap(nameof(login.SubmitCommand));
+            await Until(() => Page is Home && ApplicationSettings.IsLoggedIn);
+            var name = (await ServerProfile(Sara)).FirstName;
+            Assert.Equal(Text("Welcome_Label") + " " + name, Menu.Welcome_Label);
+            Assert.Contains(Menu.Welcome_Label, Screen(await OpenMenu()));
+        }
+
+        [Theory]
+        [InlineData(true)]
+        [InlineData(false)]
+        public async Task RememberMeDecidesWhetherTheNextStartIsLoggedIn(bool remember)
+        {
+            await Start();
+            await LogIn(Sara, "Sara#2026", remember);
+
+            await Start();
+            Assert.Equal(remember, ApplicationSettings.IsLoggedIn);
+            Assert.Equal(remember ? "LogoutCommand" : "LoginCommand", Menu.BurgerBottomMenuList.Last().NavigateParameter);
+            if (remember)
+            {
+                var name = (await ServerProfile(Sara)).FirstName;
+                await Until(() => Menu.UserName == name);
+            }
+        }
+
+        [Fact]
+        public async Task LogoutFromTheMenuLogsOut()
+        {
+            await Start();
+            await LogIn(Sara, "Sara#2026");
+            await MenuRow("LogoutCommand");
+
+            await Until(() => Alerts.Any());
+            Assert.Equal(Text("LogoutSuccess_Message"), Alerts.Single().Message);
+            Assert.False(ApplicationSettings.IsLoggedIn);
+            Assert.Equal("LoginCommand", Menu.BurgerBottomMenuList.Last().NavigateParameter);
+            Assert.Equal("", Menu.Welcome_Label);
+            Assert.IsType<BurgerMenuArabicAnonymous>(await OpenMenu());
+            await Start();
+            Assert.False(ApplicationSettings.IsLoggedIn);
+        }
+
+        [Fact]
+        public async Task ProfileEditsAreSavedToTheServerAndShownInTheMenu()
+        {
+            var email = Guid.NewGuid().ToString("N") + "@example.com";
+            await Server("/registeruser", new { UserID = email, Password = "Secret#1" });
+            await Start();
+            await LogIn(email, "Secret#1");
+            Tap(nameof(Menu.NavigateCommand), "Profile", await OpenMenu());
+            var page = await Opened<Profile>();
+            var profile = (ProfileViewModel)page.BindingContext;
+
+            profile.ProfileDetails.FirstName = "R2D2";
+            Tap(nameof(profile.SubmitCommand));
+            await Until(() => !profile.IsBusy);
+            Assert.True(profile.IsInvalidFirstName);
+            Assert.Null((await ServerProfile(email)).FirstName);
+
+            profile.ProfileDetails.FirstName = "Layla";
+            profile.SelectedGender = 0;
+            var country = profile.Country.Last();
+            profile.SelectedCountry = profile.GetCountry.IndexOf(country.Text);
+            var box = Tree(page.FindByName<StackLayout>("stkInterest")).OfType<CustomCheckbox>().First();
+            box.IsChecked = true;
+            var interest = ((StackLayout)box.Parent).Children.OfType<Label>().Single().Text;
+            var interestId = (string)JObject.Parse(await Server("/ar/getallinterest")).Descendants().OfType<JObject>().First(o => (string)o["Text"] == interest)["InterestID"];
+            var picture = Path.Combine(DataFolder, "me.jpg");
+            File.WriteAllBytes(picture, new byte[] { 1, 2, 3, 4 });
+            Environment.SetEnvironmentVariable("JALRIFEN_PICTURE", picture);
+            try
+            {
+                Tap(nameof(profile.PickupImageCommand));
+                await Until(() => profile.ProfileDetails.ProfilePictureChanged);
+            }
+            finally
+            {
+                Environment.SetEnvironmentVariable("JALRIFEN_PICTURE", null);
+            }
+            Tap(nameof(profile.SubmitCommand));
+
+            await Until(() => Menu.UserName == "Layla");
+            Assert.Contains(Alerts, a => a.Message == Text("ProfileSuccess_Message"));
+            Assert.False(profile.IsInvalidFirstName);
+            var saved = await ServerProfile(email);
+            Assert.Equal("Layla", saved.FirstName);
+            Assert.Equal("Male", saved.Gender);
+            Assert.Equal(country.CountryID, saved.CountryID);
+            Assert.Contains(interestId, saved.Interests.Split(','));
+            Assert.Equal(new byte[] { 1, 2, 3, 4 }, saved.ProfilePicture);
+            Assert.Contains(Text("Welcome_Label") + " Layla", Screen(await OpenMenu()));
+        }
+
+        [Fact]
+        public async Task RegisterPasswordRules()
+        {
+            await Start();
+            var login = await LogIn();
+            Tap(nameof(login.RegisterCommand));
+            var register = (RegisterViewModel)(await Opened<Register>()).BindingContext;
+            register.UserID = "new@example.com";
+            // Checked in order: given, at least 7 characters with a special one (space and
+            // backslash count), confirmation equal (with case).
+            var rules = new (string Password, string Confirm, string Message)[]
+            {
+                ("", "", "InvalidPassword"),
+                ("b#4567", "", "ValidPassword"),
+                ("abcdefgh", "abcdefgh", "ValidPassword"),
+                ("abcdef ", "abcdef ", null),
+                ("abcdef!", "Abcdef!", "InvalidConfirmPassword"),
+                ("abc\\def", "abc\\def", null),
+            };
+            foreach (var rule in rules)
+            {
+                register.Password = rule.Password;
+                register.ConfirmPassword = rule.Confirm;
+                Assert.Equal(rule.Message == null ? "" : Text(rule.Message), register.ValidationErrorMessage);
+            }
+        }
+    }
+}
