@@ -273,7 +273,7 @@ namespace JALRIFEN.Server
                 return new BaseResponse { Success = true };
             });
 
-            // Favourites: per user and language
+            // Favourites: per user and language, of any page id (lists show only the known ones)
             Post<BaseRequest>("/getfavlist", (call, request) =>
                 store.FindUser(request.UserID) is User u
                     ? new FavouritesModel { ArabicFavouriteList = store.Favourites(u, "ar").ToList(), EnglishFavouriteList = store.Favourites(u, "en").ToList(), Success = true }
@@ -300,10 +300,6 @@ namespace JALRIFEN.Server
                 if (!(store.FindUser(request.UserID) is User u))
                 {
                     return Fail<BaseResponse>("Unknown user");
-                }
-                if (FindArticle(call, request.Id) == null)
-                {
-                    return Fail<BaseResponse>("Unknown article " + request.Id);
                 }
                 if (!store.Favourites(u, call.Lang).Contains(request.Id))
                 {
