@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Net.Http;
 using System.Reflection;
 using System.Threading.Tasks;
 using System.Windows.Input;
@@ -11,7 +12,10 @@ using JALRIFEN.Linux;
 using JALRIFEN.Server;
 using JALRIFEN.Service;
 using JALRIFEN.ViewModels;
+using JALRIFEN.Views;
 using Microsoft.AspNetCore.Builder;
+using Newtonsoft.Json;
+using Rg.Plugins.Popup.Pages;
 using Rg.Plugins.Popup.Services;
 using Xamarin.Forms;
 using Xamarin.Forms.Platform.Console;
@@ -39,6 +43,8 @@ namespace JALRIFEN.Tests
 
         protected static string ServerUrl => Server.Urls.First();
 
+        protected static readonly HttpClient Http = new HttpClient();
+
         protected static List<Xamarin.Forms.Internals.AlertArguments> Alerts => ConsolePlatform.Alerts;
 
         protected static Page Page => ConsolePlatform.CurrentPage;
@@ -47,7 +53,7 @@ namespace JALRIFEN.Tests
 
         /// <summary>
         /// Starts the app as a new process would (the data folder is kept between starts) and
-        /// waits until Home has loaded.
+        /// waits until Home has loaded and shows its content.
         /// </summary>
         protected async Task<HomeViewModel> Start()
         {
@@ -66,7 +72,7 @@ namespace JALRIFEN.Tests
             var app = new App();
             ConsolePlatform.LoadApplication(app);
             var home = ViewModel<HomeViewModel>();
-            Assert.True(await ConsolePlatform.WaitUntil(() => home.TopNews != null || Alerts.Any(), 15000));
+            Assert.True(await ConsolePlatform.WaitUntil(() => home.ShowHome && !home.IsBusy || Alerts.Any(), 15000));
             return home;
         }
 
@@ -85,6 +91,68 @@ namespace JALRIFEN.Tests
         }
 
         /// <summary>
+        /// Waits until the page on top has a view model of type T that is not busy.
+        /// </summary>
+        protected static async Task<T> Shown<T>() where T : BaseViewModel
+        {
+            await Until(() => Page.BindingContext is T vm && !vm.IsBusy);
+            return (T)Page.BindingContext;
+        }
+
+        /// <summary>
+        /// The server's answer to a GET (no body) or a POST of the body, on the path after ServerUrl.
+        /// </summary>
+        protected static async Task<T> Ask<T>(string path, object body = null)
+        {
+            var url = ServerUrl + path;
+            var answer = body == null ? await Http.GetStringAsync(url)
+                : await (await Http.PostAsync(url, new StringContent(JsonConvert.SerializeObject(body)))).Content.ReadAsStringAsync();
+            return JsonConvert.DeserializeObject<T>(answer);
+        }
+
+        /// <summary>
+        /// Opens the burger menu from the page header; returns the popup.
+        /// </summary>
+        protected static async Task<PopupPage> OpenMenu()
+        {
+            var count = PopupNavigation.PopupStack.Count;
+            Tap(nameof(BaseViewModel.BurgerMenuCommand));
+            await Until(() => PopupNavigation.PopupStack.Count == count + 1);
+            return PopupNavigation.PopupStack.Last();
+        }
+
+        /// <summary>
+        /// Opens the burger menu and taps its row that leads to target (a page, or log in or out).
+        /// </summary>
+        protected static async Task MenuRow(string target)
+        {
+            var popup = await OpenMenu();
+            var menu = (BurgerMenuViewModel)popup.BindingContext;
+            var row = menu.BurgerTopMenuList.Concat(menu.BurgerMiddleMenuList).Concat(menu.BurgerBottomMenuList).Single(m => m.NavigateParameter == target);
+            Tap(nameof(menu.MenuNavigateCommand), row, popup);
+        }
+
+        /// <summary>
+        /// The Login page (opened from the menu unless shown); with a user, types it and the
+        /// password, submits and waits until logged in and back on the page before, loaded.
+        /// </summary>
+        protected static async Task<LoginViewModel> LogIn(string user = null, string password = null, bool remember = true)
+        {
+            if (!(Page is Login))
+                await MenuRow("LoginCommand");
+            var login = (LoginViewModel)(await Opened<Login>()).BindingContext;
+            if (user != null)
+            {
+                login.UserID = user;
+                login.Password = password;
+                login.IsRememberMe = remember;
+                Tap(nameof(login.SubmitCommand));
+                await Until(() => ApplicationSettings.IsLoggedIn && !(Page is Login) && Page.BindingContext is BaseViewModel back && !back.IsBusy);
+            }
+            return login;
+        }
+
+        /// <summary>
         /// Every element under the root, gesture recognizers included.
         /// </summary>
         protected static IEnumerable<object> Tree(Element root)
@@ -99,8 +167,8 @@ namespace JALRIFEN.Tests
         }
 
         /// <summary>
-        /// Finds the control on the page whose command is bound to the view-model member of that
-        /// name (with this parameter, when given) and runs it as a tap would; a list passes the
+        /// Finds the visible control on the page whose command is bound to the view-model member of
+        /// that name (with this parameter, when given) and runs it as a tap would; a list passes the
         /// tapped item.
         /// </summary>
         protected static void Tap(string command, object parameter = null, Element root = null)
@@ -111,7 +179,7 @@ namespace JALRIFEN.Tests
                     : item is TapGestureRecognizer ? TapGestureRecognizer.CommandProperty
                     : item is CustomListView ? CustomListView.ItemTapCommandProperty
                     : item is ExtendedListView ? ExtendedListView.ItemTapCommandProperty : null;
-                if (property == null || BindingPath(item, property) != command)
+                if (property == null || BindingPath(item, property) != command || !Visible((Element)item))
                     continue;
                 var isList = item is ListView;
                 var bound = isList ? parameter : item.GetValue(item is Button ? Button.CommandParameterProperty : TapGestureRecognizer.CommandParameterProperty);
@@ -121,8 +189,11 @@ namespace JALRIFEN.Tests
                 ((ICommand)item.GetValue(property)).Execute(bound);
                 return;
             }
-            Assert.Fail("no control on " + Page.GetType().Name + " runs " + command);
+            Assert.Fail("no visible control on " + Page.GetType().Name + " runs " + command);
         }
+
+        // Neither the element nor any parent up to its page or popup is hidden.
+        static bool Visible(Element item) => item == null || item is Page || (!(item is VisualElement view) || view.IsVisible) && Visible(item.Parent);
 
         static string BindingPath(BindableObject item, BindableProperty property)
         {

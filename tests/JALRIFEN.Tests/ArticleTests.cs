@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
-using System.Net.Http;
 using System.Threading.Tasks;
 using JALRIFEN.Helpers;
 using JALRIFEN.Linux;
@@ -10,7 +9,6 @@ using JALRIFEN.Service;
 using JALRIFEN.SQLiteModel;
 using JALRIFEN.ViewModels;
 using JALRIFEN.Views;
-using Newtonsoft.Json;
 using Rg.Plugins.Popup.Services;
 using SharedModel.Request;
 using SharedModel.Response;
@@ -23,64 +21,28 @@ namespace JALRIFEN.Tests
     public class ArticleTests : AppTest
     {
         const string Password = "Pass#2026";
-        static readonly HttpClient Http = new HttpClient();
 
         static string Lang => ApplicationSettings.CurrentLanguage;
 
         static bool Alerted(string key) => Alerts.ToList().Any(a => a.Message == TranslateExtension.GetValue(key));
 
-        // The server's answer to a GET (no body) or a POST of the body
-        protected static async Task<T> Ask<T>(string route, object body = null)
-        {
-            var url = ServerUrl + "/" + route;
-            var answer = body == null ? await Http.GetStringAsync(url)
-                : await (await Http.PostAsync(url, new StringContent(JsonConvert.SerializeObject(body)))).Content.ReadAsStringAsync();
-            return JsonConvert.DeserializeObject<T>(answer);
-        }
-
         protected static async Task<string> NewUser()
         {
             var user = Guid.NewGuid().ToString("N") + "@example.com";
-            Assert.True((await Ask<BaseResponse>("registeruser", new RegisterUserRequestModel { UserID = user, Password = Password })).Success);
+            Assert.True((await Ask<BaseResponse>("/registeruser", new RegisterUserRequestModel { UserID = user, Password = Password })).Success);
             return user;
         }
 
         protected static async Task<List<int>> Favourites(string user) =>
-            (await Ask<ArticleContainerModel>(Lang + "/getFaourite", new FavouriteRequestModel { UserID = user })).FavouriteList;
-
-        // Taps the row of the burger menu that opens this page (or logs in or out)
-        protected static async Task Menu(string row)
-        {
-            Tap("BurgerMenuCommand");
-            await Until(() => PopupNavigation.PopupStack.Any());
-            var menu = PopupNavigation.PopupStack.Last();
-            var rows = (BurgerMenuViewModel)menu.BindingContext;
-            Tap(nameof(rows.MenuNavigateCommand), rows.BurgerTopMenuList.Concat(rows.BurgerMiddleMenuList).Concat(rows.BurgerBottomMenuList).First(m => m.NavigateParameter == row), menu);
-        }
-
-        // Logs the user (a new one if none) in on the Login page, opened from the menu unless shown,
-        // not remembered for the next start; back on the page before
-        protected static async Task<string> LogIn(string user = null)
-        {
-            user = user ?? await NewUser();
-            if (!(Page is Login))
-                await Menu("LoginCommand");
-            var login = (LoginViewModel)(await Opened<Login>()).BindingContext;
-            login.UserID = user;
-            login.Password = Password;
-            login.IsRememberMe = false;
-            Tap(nameof(login.SubmitCommand));
-            await Until(() => ApplicationSettings.IsLoggedIn && !(Page is Login));
-            return user;
-        }
+            (await Ask<ArticleContainerModel>($"/{Lang}/getFaourite", new FavouriteRequestModel { UserID = user })).FavouriteList;
 
         // The list page shown holds the server's articles of the category, under its name
         static async Task<ArticleListBaseViewModel> Listed<T>(string route, ArticleMenuModel category) where T : Page
         {
             var list = (ArticleListBaseViewModel)(await Opened<T>()).BindingContext;
-            var articles = (await Ask<ArticleContainerModel>($"{Lang}/{route}/{category.ID}")).ArticleList;
+            var articles = (await Ask<ArticleContainerModel>($"/{Lang}/{route}/{category.ID}")).ArticleList;
             Assert.NotEmpty(articles);
-            await Until(() => list.ArticleList.Count == articles.Count);
+            await Until(() => list.ArticleList.Count == articles.Count && !list.IsBusy);
             Assert.Equal(articles.Select(a => a.ID), list.ArticleList.Select(a => a.ID));
             Assert.Equal(category.MenuText, list.Title);
             return list;
@@ -90,7 +52,7 @@ namespace JALRIFEN.Tests
         static async Task<ArticleDetailsBaseViewModel> Browse<TMenu, TList, TDetails>(string section) where TMenu : Page where TList : Page where TDetails : Page
         {
             var menu = (ArticleMenuBaseViewModel)(await Opened<TMenu>()).BindingContext;
-            var categories = (await Ask<ArticleMenuContainerModel>($"{Lang}/get{section}Menu")).ArticleMenuList;
+            var categories = (await Ask<ArticleMenuContainerModel>($"/{Lang}/get{section}Menu")).ArticleMenuList;
             await Until(() => menu.MenuList?.Count == categories.Count);
             Assert.Equal(categories.Select(c => c.MenuText), menu.MenuList.Select(c => c.MenuText));
             Tap(nameof(menu.SelectedItemCommand), menu.MenuList[0]);
@@ -127,7 +89,7 @@ namespace JALRIFEN.Tests
             home = await Start();
             Tap(nameof(home.RefreshTabCommand), "Application");
             Tap(nameof(home.WomenHealthCommand));
-            await Listed<HealthyLifestyle>("getAllHLStyle", (await Ask<ArticleMenuContainerModel>(Lang + "/getWomenHealth")).ArticleMenuList[0]);
+            await Listed<HealthyLifestyle>("getAllHLStyle", (await Ask<ArticleMenuContainerModel>($"/{Lang}/getWomenHealth")).ArticleMenuList[0]);
             Assert.Empty(Alerts);
         }
 
@@ -135,7 +97,7 @@ namespace JALRIFEN.Tests
         public async Task DiagnosisFromTheMenu()
         {
             await Start();
-            await Menu("DiagnosisSubMenu");
+            await MenuRow("DiagnosisSubMenu");
             await Browse<DiagnosisSubMenu, Diagnosis, DiagnosisDetails>("Diagnosis");
             Assert.Empty(Alerts);
         }
@@ -144,13 +106,14 @@ namespace JALRIFEN.Tests
         public async Task RatingChangesTheAverage()
         {
             await Start();
-            var user = await LogIn();
+            var user = await NewUser();
+            await LogIn(user, Password, false);
             var details = await OpenDisease();
             var before = details.ArticleDetails.AverageRating;
             var stars = before >= 3 ? 1 : 5;
             Tap(nameof(details.UserRatingCommand), stars.ToString());
             await Until(() => details.ArticleDetails.AverageRating != before && !details.IsBusy);
-            var rating = await Ask<ArticleModel>(Lang + "/getarticlerating", new ArticleRequestModel { Id = details.ArticleDetails.ID, UserID = user });
+            var rating = await Ask<ArticleModel>($"/{Lang}/getarticlerating", new ArticleRequestModel { Id = details.ArticleDetails.ID, UserID = user });
             Assert.Equal(stars, rating.UserRating);
             Assert.Equal(rating.AverageRating, details.ArticleDetails.AverageRating);
             Assert.Contains($"({rating.AverageRatingFormattedText})", Screen());
@@ -163,10 +126,10 @@ namespace JALRIFEN.Tests
             var user = await NewUser();
             var details = await OpenDisease();
             var id = details.ArticleDetails.ID;
-            await Ask<ArticleModel>(Lang + "/updatecomment", new ArticleCommentsModel { Id = id, UserID = user, Comments = "earlier" });
+            await Ask<ArticleModel>($"/{Lang}/updatecomment", new ArticleCommentsModel { Id = id, UserID = user, Comments = "earlier" });
             Tap(nameof(details.ShowEditCommentCommand));
             await Opened<Login>();
-            await LogIn(user);
+            await LogIn(user, Password, false);
             Tap(nameof(details.ShowEditCommentCommand));
             var editor = Tree(Page).OfType<CommentsEditorControl>().Single();
             var icon = Tree(Page).OfType<CommentsControl>().Single();
@@ -179,9 +142,9 @@ namespace JALRIFEN.Tests
             Tap(nameof(details.SubmitCommentsCommand));
             await Until(() => icon.IsVisible && !details.IsBusy);
             Assert.False(editor.IsVisible);
-            Assert.Equal("Clear and useful", (await Ask<ArticleModel>(Lang + "/getarticlecomments", new ArticleRequestModel { Id = id, UserID = user })).Comments);
+            Assert.Equal("Clear and useful", (await Ask<ArticleModel>($"/{Lang}/getarticlecomments", new ArticleRequestModel { Id = id, UserID = user })).Comments);
             // Logging out on the article drops the comment
-            await Menu("LogoutCommand");
+            await MenuRow("LogoutCommand");
             await Until(() => string.IsNullOrEmpty(text.Text));
         }
 
@@ -192,11 +155,11 @@ namespace JALRIFEN.Tests
             var user = await NewUser();
             var ids = new List<int>();
             foreach (var route in new[] { "getHLStyle", "getIslamicHistory", "getIslamicScholars", "getIslamicMedicine", "getIslamicHealthGuide" })
-                ids.AddRange((await Ask<ArticleContainerModel>($"{Lang}/{route}")).ArticleList.Select(a => a.ID));
+                ids.AddRange((await Ask<ArticleContainerModel>($"/{Lang}/{route}")).ArticleList.Select(a => a.ID));
             Assert.True(ids.Count > 10);
             foreach (var id in ids)
-                await Ask<BaseResponse>(Lang + "/addfavourite", new BaseRequest { UserID = user, Id = id });
-            await LogIn(user);
+                await Ask<BaseResponse>($"/{Lang}/addfavourite", new BaseRequest { UserID = user, Id = id });
+            await LogIn(user, Password, false);
             var details = await OpenDisease();
             var article = details.ArticleDetails.ID;
             Tap(nameof(details.SaveFavouriteCommand));
@@ -204,11 +167,11 @@ namespace JALRIFEN.Tests
             ids.Add(article);
             Assert.Equal(ids, await Favourites(user));
 
-            await Menu("Favourites");
+            await MenuRow("Favourites");
             var favourites = (FavouritesViewModel)(await Opened<Favourites>()).BindingContext;
             Assert.Equal(ids.Take(10), favourites.ArticleList.Select(a => a.ID));
             Tap(nameof(favourites.LoadMoreCommand));
-            await Until(() => favourites.ArticleList.Count == ids.Count);
+            await Until(() => favourites.ArticleList.Count == ids.Count && !favourites.IsBusy);
             Assert.Equal(ids, favourites.ArticleList.Select(a => a.ID));
 
             Tap(nameof(favourites.ReadMoreCommand), favourites.ArticleList.Last());
@@ -237,7 +200,8 @@ namespace JALRIFEN.Tests
         public async Task OfflineCopySaveOverwriteListOpenDelete()
         {
             await Start();
-            var user = await LogIn();
+            var user = await NewUser();
+            await LogIn(user, Password, false);
             var details = await OpenDisease();
             var article = details.ArticleDetails;
             Tap(nameof(details.SaveOfflineCommand));
@@ -250,10 +214,10 @@ namespace JALRIFEN.Tests
 
             // The next start, logged out: the list asks for a login, then shows the copy
             await Start();
-            await Menu("OfflineArticle");
+            await MenuRow("OfflineArticle");
             var offline = (OfflineArticleViewModel)(await Opened<OfflineArticle>()).BindingContext;
             Assert.True(Alerted("UserNotLoginOffline"));
-            await LogIn(user);
+            await LogIn(user, Password, false);
             await Until(() => offline.ArticleList.Any() && !offline.IsBusy);
             Assert.Equal(article.ID, offline.ArticleList.Single().ID);
             Assert.False(Alerted("OfflineDeleteSuccess_Message"));
@@ -274,7 +238,7 @@ namespace JALRIFEN.Tests
         {
             await Start();
             var details = await OpenDisease();
-            var link = (await Ask<ArticleModel>(Lang + "/getarticledetails", new ArticleRequestModel { Id = details.ArticleDetails.ID })).ShortURL;
+            var link = (await Ask<ArticleModel>($"/{Lang}/getarticledetails", new ArticleRequestModel { Id = details.ArticleDetails.ID })).ShortURL;
             async Task<Page> Share()
             {
                 Tap(nameof(details.SocialShareCommand));
@@ -318,8 +282,8 @@ namespace JALRIFEN.Tests
             await Start();
             var user = await NewUser();
             for (var id = 1; id <= 100; id++)
-                await Ask<BaseResponse>(Lang + "/addfavourite", new BaseRequest { UserID = user, Id = id });
-            await LogIn(user);
+                await Ask<BaseResponse>($"/{Lang}/addfavourite", new BaseRequest { UserID = user, Id = id });
+            await LogIn(user, Password, false);
             for (var id = 1; id <= 30; id++)
                 await new OfflineArticleService().AddArticle(new ArticleTable { UserID = user, Language = Lang, PageID = id.ToString(), Title = "saved" });
             var details = await OpenDisease();

@@ -2,15 +2,12 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
-using System.Net.Http;
 using System.Threading.Tasks;
 using JALRIFEN.Controls;
 using JALRIFEN.Helpers;
 using JALRIFEN.ViewModels;
 using JALRIFEN.Views;
-using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
-using Rg.Plugins.Popup.Pages;
 using Rg.Plugins.Popup.Services;
 using SharedModel.Response;
 using Xamarin.Forms;
@@ -21,61 +18,18 @@ namespace JALRIFEN.Tests
     public class HomeAccountTests : AppTest
     {
         const string Sara = "sara@example.com";
-        static readonly HttpClient Http = new HttpClient();
-
-        static async Task<string> Server(string route, object body = null)
-        {
-            return body == null ? await Http.GetStringAsync(ServerUrl + route)
-                : await (await Http.PostAsync(ServerUrl + route, new StringContent(JsonConvert.SerializeObject(body)))).Content.ReadAsStringAsync();
-        }
 
         // The titles in the lists of a server answer.
-        static async Task<List<string>> Titles(string route, object body = null)
+        static async Task<List<string>> Titles(string path, object body = null)
         {
-            return JObject.Parse(await Server(route, body)).SelectTokens("$.*[*].Title").Select(t => (string)t).ToList();
+            return (await Ask<JObject>(path, body)).SelectTokens("$.*[*].Title").Select(t => (string)t).ToList();
         }
 
-        static async Task<ProfileUserModel> ServerProfile(string email)
-        {
-            return JsonConvert.DeserializeObject<ProfileUserModel>(await Server("/getprofile", new { UserID = email }));
-        }
+        static Task<ProfileUserModel> ServerProfile(string email) => Ask<ProfileUserModel>("/getprofile", new { UserID = email });
 
         static BurgerMenuViewModel Menu => App.Current.BurgerMenuViewModelSingleton;
 
         static string Text(string key) => TranslateExtension.GetValue(key);
-
-        // Opens the burger menu from the page header; returns the popup.
-        static async Task<PopupPage> OpenMenu()
-        {
-            var count = PopupNavigation.PopupStack.Count;
-            Tap(nameof(BaseViewModel.BurgerMenuCommand));
-            await Until(() => PopupNavigation.PopupStack.Count == count + 1);
-            return PopupNavigation.PopupStack.Last();
-        }
-
-        // Taps the menu row that leads to target.
-        static async Task MenuRow(string target)
-        {
-            var popup = await OpenMenu();
-            var row = Menu.BurgerTopMenuList.Concat(Menu.BurgerMiddleMenuList).Concat(Menu.BurgerBottomMenuList).Single(m => m.NavigateParameter == target);
-            Tap(nameof(Menu.MenuNavigateCommand), row, popup);
-        }
-
-        // Menu → Log in; with an email, types it and the password and submits.
-        static async Task<LoginViewModel> LogIn(string email = null, string password = null, bool remember = true)
-        {
-            await MenuRow("LoginCommand");
-            var login = (LoginViewModel)(await Opened<Login>()).BindingContext;
-            if (email != null)
-            {
-                login.UserID = email;
-                login.Password = password;
-                login.IsRememberMe = remember;
-                Tap(nameof(login.SubmitCommand));
-                await Until(() => Page is Home && ApplicationSettings.IsLoggedIn);
-            }
-            return login;
-        }
 
         [Fact]
         public async Task HomeTabsShowTheirContentAndANewsItemOpensItsDetails()
@@ -100,7 +54,7 @@ namespace JALRIFEN.Tests
             }
 
             Tap(nameof(home.RefreshTabCommand), "News");
-            await Until(() => home.NewsList.Any());
+            await Until(() => home.NewsList.Any() && !home.IsBusy);
             var news = home.NewsList[1];
             Tap(nameof(home.ReadMoreCommand), news);
             var details = (NewsDetailsViewModel)(await Opened<NewsDetails>()).BindingContext;
@@ -237,7 +191,7 @@ namespace JALRIFEN.Tests
         public async Task ProfileEditsAreSavedToTheServerAndShownInTheMenu()
         {
             var email = Guid.NewGuid().ToString("N") + "@example.com";
-            await Server("/registeruser", new { UserID = email, Password = "Secret#1" });
+            await Ask<JObject>("/registeruser", new { UserID = email, Password = "Secret#1" });
             await Start();
             await LogIn(email, "Secret#1");
             Tap(nameof(Menu.NavigateCommand), "Profile", await OpenMenu());
@@ -257,7 +211,7 @@ namespace JALRIFEN.Tests
             var box = Tree(page.FindByName<StackLayout>("stkInterest")).OfType<CustomCheckbox>().First();
             box.IsChecked = true;
             var interest = ((StackLayout)box.Parent).Children.OfType<Label>().Single().Text;
-            var interestId = (string)JObject.Parse(await Server("/ar/getallinterest")).Descendants().OfType<JObject>().First(o => (string)o["Text"] == interest)["InterestID"];
+            var interestId = (string)(await Ask<JObject>("/ar/getallinterest")).Descendants().OfType<JObject>().First(o => (string)o["Text"] == interest)["InterestID"];
             var picture = Path.Combine(DataFolder, "me.jpg");
             File.WriteAllBytes(picture, new byte[] { 1, 2, 3, 4 });
             Environment.SetEnvironmentVariable("JALRIFEN_PICTURE", picture);

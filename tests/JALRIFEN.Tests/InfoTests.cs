@@ -1,8 +1,6 @@
 using System.Linq;
 using System.Threading.Tasks;
-using JALRIFEN.ViewModels;
 using JALRIFEN.Views;
-using Rg.Plugins.Popup.Services;
 using Xamarin.Forms;
 using Xamarin.Forms.Platform.Console;
 using Xunit;
@@ -14,12 +12,8 @@ namespace JALRIFEN.Tests
         // Home's header menu, then the menu's row that opens the page.
         async Task<T> OpenFromMenu<T>(string row) where T : Page
         {
-            var home = await Start();
-            Tap(nameof(home.BurgerMenuCommand));
-            await Until(() => PopupNavigation.PopupStack.Any());
-            var popup = PopupNavigation.PopupStack.Last();
-            var menu = popup.BindingContext as BurgerMenuViewModel;
-            Tap(nameof(menu.MenuNavigateCommand), menu.BurgerMiddleMenuList.First(m => m.NavigateParameter == row), popup);
+            await Start();
+            await MenuRow(row);
             return await Opened<T>();
         }
 

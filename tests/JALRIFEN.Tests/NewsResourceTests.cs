@@ -2,13 +2,9 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
-using System.Net.Http;
 using System.Threading.Tasks;
 using JALRIFEN.Service;
 using JALRIFEN.ViewModels;
-using Newtonsoft.Json;
-using Rg.Plugins.Popup.Pages;
-using Rg.Plugins.Popup.Services;
 using SharedModel.Request;
 using SharedModel.Response;
 using Xamarin.Forms;
@@ -18,40 +14,6 @@ namespace JALRIFEN.Tests
 {
     public class NewsResourceTests : AppTest
     {
-        static readonly HttpClient Http = new HttpClient();
-
-        // The server's answer on a route of the Arabic site: GET, or POST of the request when given
-        static async Task<T> Server<T>(string route, object request = null)
-        {
-            var uri = ServerUrl + "/ar/" + route;
-            var text = request == null ? await Http.GetStringAsync(uri)
-                : await (await Http.PostAsync(uri, new StringContent(JsonConvert.SerializeObject(request)))).Content.ReadAsStringAsync();
-            return JsonConvert.DeserializeObject<T>(text);
-        }
-
-        // Waits until the page on top (named page, when given) has a view model of type T that is not busy
-        static async Task<T> Shown<T>(string page = null) where T : BaseViewModel
-        {
-            await Until(() => Page.BindingContext is T vm && !vm.IsBusy && (page == null || Page.GetType().Name == page));
-            return (T)Page.BindingContext;
-        }
-
-        // Opens the burger menu from the page's header
-        static async Task<PopupPage> Menu()
-        {
-            Tap(nameof(BaseViewModel.BurgerMenuCommand));
-            await Until(() => PopupNavigation.PopupStack.Any());
-            return PopupNavigation.PopupStack.Last();
-        }
-
-        // Picks the burger menu's top-list row that leads to the page
-        static async Task MenuRow(string page)
-        {
-            var menu = await Menu();
-            var rows = ((BurgerMenuViewModel)menu.BindingContext).BurgerTopMenuList;
-            Tap(nameof(BurgerMenuViewModel.MenuNavigateCommand), rows.First(r => r.NavigateParameter == page), menu);
-        }
-
         static async Task<T> MoreResource<T>(HomeViewModel home, string section) where T : BaseViewModel
         {
             Tap(nameof(home.OpenAllResourcesPage));
@@ -73,7 +35,7 @@ namespace JALRIFEN.Tests
         public async Task NewsListDetailsAndBackKeepsOneList()
         {
             var home = await Start();
-            var answer = await Server<NewsContainerModel>("getAllNews");
+            var answer = await Ask<NewsContainerModel>("/ar/getAllNews");
             Tap(nameof(home.OpenAllNewsCommand));
             var list = await Shown<NewsViewModel>();
             Assert.Equal(answer.NewsList.Select(n => n.ID), list.NewsList.Select(n => n.ID));
@@ -101,7 +63,7 @@ namespace JALRIFEN.Tests
             {
                 for (var m = 1; m <= 12 && year == 0; m++)
                 {
-                    answer = await Server<EventContainerModel>("getevents", new EventRequestModel { StartDateTime = new DateTime(y, m, 1) });
+                    answer = await Ask<EventContainerModel>("/ar/getevents", new EventRequestModel { StartDateTime = new DateTime(y, m, 1) });
                     if (answer.EventList.Count > 0)
                         (year, month) = (y, m);
                 }
@@ -129,11 +91,11 @@ namespace JALRIFEN.Tests
         {
             const string term = "سكر";
             await Start();
-            var menu = await Menu();
+            var menu = await OpenMenu();
             Tree(menu).OfType<Entry>().Single().Text = term;
             Tap(nameof(BurgerMenuViewModel.SearchCommand), root: menu);
             var result = await Shown<SearchResultViewModel>();
-            var answer = await Server<SearchContainerModel>("search", new SearchRequestModel { SearchText = term });
+            var answer = await Ask<SearchContainerModel>("/ar/search", new SearchRequestModel { SearchText = term });
             var tabs = new[] { answer.NewsResultList, answer.DiseaseResultList, answer.DiagnosticsResultList, answer.HealthyLifeResultList };
             var pages = new[] { typeof(NewsDetailsViewModel), typeof(DiseaseDetailsViewModel), typeof(DiagnosisDetailsViewModel), typeof(HealthyLifestyleDetailsViewModel) };
             void Lists(params List<SearchModel>[] expected)
@@ -165,8 +127,9 @@ namespace JALRIFEN.Tests
             foreach (var section in new[] { "IslamicHistory", "IslamicScholars", "IslamicMedicine", "IslamicHealthGuide", "ArabMedicalPhilology" })
             {
                 Tap(nameof(menu.NavigateCommand), section);
-                var list = await Shown<ArticleListMoreResourceViewModel>(section);
-                var answer = await Server<ArticleContainerModel>("get" + section);
+                var list = await Shown<ArticleListMoreResourceViewModel>();
+                Assert.Equal(section, Page.GetType().Name);
+                var answer = await Ask<ArticleContainerModel>("/ar/get" + section);
                 Assert.Equal(answer.ArticleList.Select(a => a.ID), list.ArticleList.Select(a => a.ID));
                 var article = list.ArticleList[0];
                 Tap(nameof(list.ReadMoreCommand), article);
@@ -175,7 +138,7 @@ namespace JALRIFEN.Tests
                 Assert.Equal(article.ID, details.ArticleDetails.ID);
                 Assert.Contains(article.Title, Screen());
                 Tap(nameof(details.BackButtonCommand));
-                await Shown<ArticleListMoreResourceViewModel>(section);
+                await Shown<ArticleListMoreResourceViewModel>();
                 Tap(nameof(list.BackButtonCommand));
                 Assert.Same(menu, await Shown<MoreResourcesSubMenuViewModel>());
             }
@@ -187,7 +150,7 @@ namespace JALRIFEN.Tests
         {
             var home = await Start();
             var library = await MoreResource<ArabHealthLibraryViewModel>(home, "ArabHealthLibrary");
-            var answer = await Server<HealthContainerModel>("healthContent");
+            var answer = await Ask<HealthContainerModel>("/ar/healthContent");
             Assert.Equal(answer.HealthList.Select(h => h.MenuName), library.SearchList.Select(h => h.MenuName));
             Tap(nameof(library.ReadMoreCommand), library.SearchList[1]);
             var pdfs = await Shown<ArabHealthPdfListViewModel>();
@@ -217,7 +180,7 @@ namespace JALRIFEN.Tests
                 Tree(Page).OfType<Entry>().Single().Text = term;
                 Tap(nameof(dictionary.SearchCommand));
                 await Until(() => !dictionary.IsBusy);
-                var answer = await Server<DictionaryResultContainerModel>("dictionarySearch", new SearchRequestModel { SearchText = term });
+                var answer = await Ask<DictionaryResultContainerModel>("/ar/dictionarySearch", new SearchRequestModel { SearchText = term });
                 Assert.Equal(answer.SearchResultList.Select(d => d.TitleEnglish), dictionary.SearchList.Select(d => d.TitleEnglish));
                 Assert.Same(dictionary.SearchList[0], dictionary.SelectedText);
             }

@@ -1,7 +1,5 @@
-using System.Net.Http;
 using System.Threading.Tasks;
 using JALRIFEN.Views;
-using Newtonsoft.Json;
 using SharedModel.Response;
 using Xunit;
 
@@ -16,10 +14,9 @@ namespace JALRIFEN.Tests
 
             Assert.IsType<Home>(Page);
             Assert.Empty(Alerts);
-            var http = new HttpClient();
-            var news = JsonConvert.DeserializeObject<NewsContainerModel>(await http.GetStringAsync(ServerUrl + "/ar/getnews"));
-            var disease = JsonConvert.DeserializeObject<ArticleContainerModel>(await http.GetStringAsync(ServerUrl + "/ar/getDisease"));
-            var tip = JsonConvert.DeserializeObject<ArticleContainerModel>(await http.GetStringAsync(ServerUrl + "/ar/getHLStyle"));
+            var news = await Ask<NewsContainerModel>("/ar/getnews");
+            var disease = await Ask<ArticleContainerModel>("/ar/getDisease");
+            var tip = await Ask<ArticleContainerModel>("/ar/getHLStyle");
             await Until(() => home.HealthTip != null && home.DiseasesList != null);
             var screen = Screen();
             Assert.Contains(news.NewsList[0].Title, screen);

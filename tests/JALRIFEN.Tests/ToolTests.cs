@@ -2,13 +2,10 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
-using System.Net.Http;
-using System.Text;
 using System.Threading.Tasks;
 using JALRIFEN.Interface;
 using JALRIFEN.ViewModels;
 using JALRIFEN.Views;
-using Newtonsoft.Json;
 using SharedModel.Request;
 using SharedModel.Response;
 using Xamarin.Forms;
@@ -180,7 +177,7 @@ namespace JALRIFEN.Tests
         public async Task SymptomCheckerFromGenderToContentAndItsFollowUp()
         {
             var genders = (await OpenTool<SymptomChecker>("SymptomChecker")).BindingContext as SymptomCheckerViewModel;
-            await Until(() => genders.Genders.Any());
+            await Until(() => genders.Genders.Any() && !genders.IsBusy);
             Tap(nameof(genders.SelectedGenderCommand), genders.Genders[0]);
             var parts = (await Opened<SymptomCheckerBodyParts>()).BindingContext as SymptomCheckerBodyPartsViewModel;
             await Until(() => parts.BodyParts.Any());
@@ -192,7 +189,7 @@ namespace JALRIFEN.Tests
             var content = (await Opened<SymptomCheckerContent>()).BindingContext as SymptomCheckerContentViewModel;
             await Until(() => content.SymptomContent != null);
 
-            var first = await SymptomPage(new SymptomContentRequestModel { Id = symptom.SymptomID });
+            var first = await Ask<SymptomContentModel>("/ar/getSymContent", new SymptomContentRequestModel { Id = symptom.SymptomID });
             var screen = Screen();
             Assert.Contains(symptom.SymptomName, screen);
             Assert.Contains(first.PageContent, screen);
@@ -202,17 +199,10 @@ namespace JALRIFEN.Tests
             await Until(() => Page.BindingContext != content);
             var next = (await Opened<SymptomCheckerContent>()).BindingContext as SymptomCheckerContentViewModel;
             await Until(() => next.SymptomContent != null);
-            var linked = await SymptomPage(new SymptomContentRequestModel { Id = -1, PageID = first.InternalLinksId[0], FolderPath = symptom.SymptomPageName });
+            var linked = await Ask<SymptomContentModel>("/ar/getSymContent", new SymptomContentRequestModel { Id = -1, PageID = first.InternalLinksId[0], FolderPath = symptom.SymptomPageName });
             Assert.Contains(linked.PageContent, Screen());
             Assert.Equal(symptom.SymptomName, next.Header);
             Assert.Empty(Alerts);
-        }
-
-        static async Task<SymptomContentModel> SymptomPage(SymptomContentRequestModel request)
-        {
-            var body = new StringContent(JsonConvert.SerializeObject(request), Encoding.UTF8, "application/json");
-            var answer = await new HttpClient().PostAsync(ServerUrl + "/ar/getSymContent", body);
-            return JsonConvert.DeserializeObject<SymptomContentModel>(await answer.Content.ReadAsStringAsync());
         }
 
         [Fact]
