@@ -86,6 +86,12 @@ namespace JALRIFEN.Server
             {
                 return call.Site.Articles.FirstOrDefault(a => a.ID == id);
             }
+            // The failure for a comment or rating by an unknown user or on an unknown article; else null
+            ArticleModel UnknownUserOrArticle(Call call, string userID, int id)
+            {
+                return store.FindUser(userID) == null ? Fail<ArticleModel>("Unknown user")
+                    : FindArticle(call, id) == null ? Fail<ArticleModel>("Unknown article " + id) : null;
+            }
 
             // Menus, article lists, top articles, the five reference sections
             foreach (var (route, section) in new[] { ("getDiseaseMenu", "disease"), ("getDiagnosisMenu", "diagnosis"), ("getHLStyleMenu", "hlstyle"), ("getWomenHealth", "women") })
@@ -121,26 +127,18 @@ namespace JALRIFEN.Server
                 FindArticle(call, request.Id) is Article a ? new ArticleModel { ID = a.ID, UserID = request.UserID, UserRating = store.Rating(call.Lang, a.ID, request.UserID), AverageRating = store.Average(call.Lang, a.ID), Success = true } : Fail<ArticleModel>("Unknown article " + request.Id));
             Post<ArticleCommentsModel>("/{lang}/updatecomment", (call, request) =>
             {
-                if (store.FindUser(request.UserID) == null)
+                if (UnknownUserOrArticle(call, request.UserID, request.Id) is ArticleModel failure)
                 {
-                    return Fail<ArticleModel>("Unknown user");
-                }
-                if (FindArticle(call, request.Id) == null)
-                {
-                    return Fail<ArticleModel>("Unknown article " + request.Id);
+                    return failure;
                 }
                 store.Comments[Store.Key(call.Lang, request.Id, request.UserID)] = request.Comments;
                 return new ArticleModel { ID = request.Id, UserID = request.UserID, Comments = request.Comments, Success = true };
             });
             Post<ArticleRatingModel>("/{lang}/updaterating", (call, request) =>
             {
-                if (store.FindUser(request.UserID) == null)
+                if (UnknownUserOrArticle(call, request.UserID, request.Id) is ArticleModel failure)
                 {
-                    return Fail<ArticleModel>("Unknown user");
-                }
-                if (FindArticle(call, request.Id) == null)
-                {
-                    return Fail<ArticleModel>("Unknown article " + request.Id);
+                    return failure;
                 }
                 if (request.UserRating < 1 || request.UserRating > 5)
                 {
