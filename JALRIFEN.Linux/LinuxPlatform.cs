@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using Rg.Plugins.Popup.Services;
 using Xamarin.Forms.Platform.Console;
 
 namespace JALRIFEN.Linux
@@ -28,5 +29,29 @@ namespace JALRIFEN.Linux
         {
             ConsolePlatform.Init();
         }
+
+        /// <summary>
+        /// The device's back button. When the app lets the press go on, the popup on top is closed,
+        /// else the page on top is popped; false when nothing is left to pop, where a phone leaves
+        /// the app. A press the app does not let go on is swallowed.
+        /// </summary>
+        public static bool BackButtonPressed()
+        {
+            if (!App.Current.CanHardwareGoBack())
+                return true;
+            if (PopupNavigation.PopupStack.Count > 0)
+                PopupNavigation.PopAsync();
+            else if (!App.Current.MainPage.SendBackButtonPressed())
+            {
+                Console.WriteLine("back: the app would be left");
+                return false;
+            }
+            return true;
+        }
+
+        /// <summary>
+        /// The device was turned: the page on top redraws its title.
+        /// </summary>
+        public static void Rotated() => App.Current.RefreshTitleOnRotate();
     }
 }

@@ -150,14 +150,11 @@ namespace JALRIFEN
                 return _burgerMenuViewModelSingleton ?? (_burgerMenuViewModelSingleton = new BurgerMenuViewModel(this.NavigationService, null));
             }
 
-            // Only the first assignment takes effect; once a view model exists, later values are
-            // ignored.
+            // Each Home that restores its state hands in a view model bound to its own navigation,
+            // so the menu follows the Home that is shown.
             set
             {
-                if (_burgerMenuViewModelSingleton == null)
-                {
-                    _burgerMenuViewModelSingleton = value;
-                }
+                _burgerMenuViewModelSingleton = value;
             }
         }
 

@@ -172,13 +172,60 @@ namespace SQLite.Net.Async
             _connection = new SQLiteConnection(databasePath);
         }
 
-        public Task<int> InsertAsync(object item) => Task.Run(() => _connection.Insert(item));
+        static readonly object Gate = new object();
+        static Task _last = Task.CompletedTask;
+        [ThreadStatic]
+        static bool _inWork;
 
-        public Task<int> UpdateAsync(object item) => Task.Run(() => _connection.Update(item));
+        // Work runs on the thread pool one item at a time, in the order it was asked for, and the code
+        // awaiting an item goes on (up to its next await) before the next item starts, as results
+        // reach a device's UI thread one after another; work that code asks for runs at once.
+        internal static Task<T> Run<T>(Func<T> work)
+        {
+            var result = new TaskCompletionSource<T>();
+            if (_inWork)
+            {
+                Complete(result, work);
+                return result.Task;
+            }
+            lock (Gate)
+                _last = _last.ContinueWith(_ =>
+                {
+                    _inWork = true;
+                    try
+                    {
+                        Complete(result, work);
+                    }
+                    finally
+                    {
+                        _inWork = false;
+                    }
+                }, TaskScheduler.Default);
+            return result.Task;
+        }
 
-        public Task<int> DeleteAsync<T>(object primaryKey) => Task.Run(() => _connection.Delete<T>(primaryKey));
+        static void Complete<T>(TaskCompletionSource<T> result, Func<T> work)
+        {
+            T value;
+            try
+            {
+                value = work();
+            }
+            catch (Exception e)
+            {
+                result.SetException(e);
+                return;
+            }
+            result.SetResult(value);
+        }
 
-        public Task<int> DeleteAllAsync<T>() => Task.Run(() => _connection.DeleteAll<T>());
+        public Task<int> InsertAsync(object item) => Run(() => _connection.Insert(item));
+
+        public Task<int> UpdateAsync(object item) => Run(() => _connection.Update(item));
+
+        public Task<int> DeleteAsync<T>(object primaryKey) => Run(() => _connection.Delete<T>(primaryKey));
+
+        public Task<int> DeleteAllAsync<T>() => Run(() => _connection.DeleteAll<T>());
 
         public AsyncTableQuery<T> Table<T>() where T : new() => new AsyncTableQuery<T>(_connection, x => true);
     }
@@ -200,10 +247,10 @@ namespace SQLite.Net.Async
             return new AsyncTableQuery<T>(_connection, x => _filter(x) && test(x));
         }
 
-        public Task<List<T>> ToListAsync() => Task.Run(() => _connection.All<T>().Where(_filter).ToList());
+        public Task<List<T>> ToListAsync() => SQLiteAsyncConnection.Run(() => _connection.All<T>().Where(_filter).ToList());
 
-        public Task<T> FirstAsync() => Task.Run(() => _connection.All<T>().First(_filter));
+        public Task<T> FirstAsync() => SQLiteAsyncConnection.Run(() => _connection.All<T>().First(_filter));
 
-        public Task<T> FirstOrDefaultAsync() => Task.Run(() => _connection.All<T>().FirstOrDefault(_filter));
+        public Task<T> FirstOrDefaultAsync() => SQLiteAsyncConnection.Run(() => _connection.All<T>().FirstOrDefault(_filter));
     }
 }

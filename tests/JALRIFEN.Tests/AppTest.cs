@@ -61,6 +61,8 @@ namespace JALRIFEN.Tests
             foreach (var field in typeof(ApplicationSettings).GetFields(BindingFlags.Static | BindingFlags.NonPublic | BindingFlags.Public)
                 .Where(f => !f.IsInitOnly && !f.IsLiteral))
                 field.SetValue(null, null);
+            // The device's culture (not Arabic here) until Home restores the saved language
+            TranslateExtension.ApplicationCulture = null;
             typeof(MessagingCenter).GetMethod("ClearSubscribers", BindingFlags.Static | BindingFlags.NonPublic).Invoke(null, null);
             while (PopupNavigation.PopupStack.Count > 0)
                 await PopupNavigation.PopAsync();

@@ -204,6 +204,8 @@ namespace JALRIFEN.Tests
             await LogIn(user, Password, false);
             var details = await OpenDisease();
             var article = details.ArticleDetails;
+            // Another user of this phone saved the same article before
+            await new OfflineArticleService().AddArticle(new ArticleTable { PageID = article.PageID, UserID = "other@example.com", Language = Lang, Title = "other" });
             Tap(nameof(details.SaveOfflineCommand));
             await Until(() => Alerted("OfflineSuccess_Message") && !details.IsBusy);
             Tap(nameof(details.SaveOfflineCommand));
@@ -231,6 +233,7 @@ namespace JALRIFEN.Tests
             Assert.True(Alerted("OfflineArticleDelete_Message"));
             Assert.Empty(offline.ArticleList);
             Assert.Equal(0, new OfflineArticleService().GetArticleCount(user));
+            Assert.Equal(1, new OfflineArticleService().GetArticleCount("other@example.com"));
         }
 
         [Fact]

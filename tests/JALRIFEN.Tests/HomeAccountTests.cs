@@ -5,6 +5,7 @@ using System.Linq;
 using System.Threading.Tasks;
 using JALRIFEN.Controls;
 using JALRIFEN.Helpers;
+using JALRIFEN.Linux;
 using JALRIFEN.ViewModels;
 using JALRIFEN.Views;
 using Newtonsoft.Json.Linq;
@@ -43,7 +44,7 @@ namespace JALRIFEN.Tests
                 ["Disease"] = await Titles("/ar/getDisease"),
                 // This month's events (there may be none) under the year buttons
                 ["Events"] = (await Titles("/ar/getevents", new { StartDateTime = new DateTime(now.Year, now.Month, 1) })).Append(now.Year.ToString()).ToList(),
-                ["Application"] = new List<string> { Text("SymptomChecker_Menu"), Text("BMI_App") },
+                ["Application"] = new[] { "SymptomChecker_Menu", "WomenHealth_Menu", "ThreeDQuiz_Menu", "ThreeDAnatomy_App", "CardioVascular_App", "BMI_App" }.Select(Text).ToList(),
             };
             foreach (var tab in tabs)
             {
@@ -83,9 +84,10 @@ namespace JALRIFEN.Tests
         [Fact]
         public async Task EnglishChosenInSettingsShowsHomeInEnglishAndIsKept()
         {
-            await Start();
+            var arabicHome = await Start();
             var arabicTitle = Text("Home_Title");
             var englishNews = (await Titles("/en/getnews"))[0];
+            await MenuRow("AboutUs");
             await MenuRow("Settings");
             await Opened<Settings>();
             Tap(nameof(SettingsViewModel.LanguageChangeCommand), "false");
@@ -95,6 +97,16 @@ namespace JALRIFEN.Tests
             Assert.Contains(Text("Home_Title"), Screen());
             Assert.Contains(englishNews, Screen());
             Assert.Equal(Text("Home_Menu"), Menu.BurgerTopMenuList[0].MenuName);
+            // One Home, the new one, whose menu opens pages; back from it leaves the app
+            var englishHome = Page;
+            Assert.NotSame(arabicHome, englishHome.BindingContext);
+            Assert.Same(englishHome, App.Current.MainPage.Navigation.NavigationStack.Single());
+            await MenuRow("AboutUs");
+            await Opened<AboutUs>();
+            Assert.True(LinuxPlatform.BackButtonPressed());
+            await Until(() => Page == englishHome);
+            Assert.False(LinuxPlatform.BackButtonPressed());
+            Assert.Same(englishHome, Page);
 
             var home = await Start();
             Assert.Equal(englishNews, home.TopNews.Title);
@@ -188,6 +200,41 @@ namespace JALRIFEN.Tests
         }
 
         [Fact]
+        public async Task AfterALogoutOnProfileFavouritesOrAFavouriteTheMenuRowsOpenTheirPages()
+        {
+            foreach (var account in new[] { "Profile", "Favourites", "FavouritesDetails" })
+            {
+                await Start();
+                await LogIn(Sara, "Sara#2026");
+                await MenuRow("AboutUs");
+                await Opened<AboutUs>();
+                if (account == "Profile")
+                    Tap(nameof(Menu.NavigateCommand), "Profile", await OpenMenu());
+                else
+                    await MenuRow("Favourites");
+                if (account == "FavouritesDetails")
+                {
+                    var favourites = (FavouritesViewModel)(await Opened<Favourites>()).BindingContext;
+                    await Until(() => favourites.ArticleList.Any());
+                    Tap(nameof(favourites.ReadMoreCommand), favourites.ArticleList[0]);
+                }
+                await Until(() => Page.GetType().Name == account && !ViewModel<BaseViewModel>().IsBusy);
+
+                // Each open page of the account shows a new Home; the last one stays
+                var homes = 0;
+                App.Current.PropertyChanged += (sender, e) => homes += e.PropertyName == nameof(App.MainPage) ? 1 : 0;
+                await MenuRow("LogoutCommand");
+                await Until(() => homes == (account == "FavouritesDetails" ? 2 : 1) && Page.BindingContext is HomeViewModel home && home.TopNews != null && !home.IsBusy);
+                Assert.False(ApplicationSettings.IsLoggedIn);
+                await MenuRow("AboutUs");
+                await Opened<AboutUs>();
+                await MenuRow("Settings");
+                await Opened<Settings>();
+                await LogIn();
+            }
+        }
+
+        [Fact]
         public async Task ProfileEditsAreSavedToTheServerAndShownInTheMenu()
         {
             var email = Guid.NewGuid().ToString("N") + "@example.com";
@@ -206,7 +253,7 @@ namespace JALRIFEN.Tests
 
             profile.ProfileDetails.FirstName = "Layla";
             profile.SelectedGender = 0;
-            var country = profile.Country.Last();
+            var country = profile.Country.First();
             profile.SelectedCountry = profile.GetCountry.IndexOf(country.Text);
             var box = Tree(page.FindByName<StackLayout>("stkInterest")).OfType<CustomCheckbox>().First();
             box.IsChecked = true;
@@ -236,6 +283,11 @@ namespace JALRIFEN.Tests
             Assert.Contains(interestId, saved.Interests.Split(','));
             Assert.Equal(new byte[] { 1, 2, 3, 4 }, saved.ProfilePicture);
             Assert.Contains(Text("Welcome_Label") + " Layla", Screen(await OpenMenu()));
+
+            // Opened again, the picker shows the saved country
+            Tap(nameof(Menu.NavigateCommand), "Profile", PopupNavigation.PopupStack.Last());
+            await Until(() => Page != page && ViewModel<ProfileViewModel>()?.ProfileDetails?.FirstName == "Layla" && !ViewModel<ProfileViewModel>().IsBusy);
+            Assert.Equal(0, Tree(Page).OfType<Picker>().Single(p => p.ItemsSource == ViewModel<ProfileViewModel>().GetCountry).SelectedIndex);
         }
 
         [Fact]

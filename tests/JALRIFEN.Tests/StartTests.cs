@@ -1,5 +1,9 @@
+using System.Collections.Generic;
 using System.Threading.Tasks;
+using JALRIFEN.Linux;
+using JALRIFEN.ViewModels;
 using JALRIFEN.Views;
+using Rg.Plugins.Popup.Services;
 using SharedModel.Response;
 using Xunit;
 
@@ -23,6 +27,39 @@ namespace JALRIFEN.Tests
             Assert.Contains(disease.ArticleList[0].Title, screen);
             Assert.Contains(tip.ArticleList[0].Title, screen);
             Assert.Contains("الرئيسية", screen);
+        }
+
+        [Fact]
+        public async Task BackClosesTheMenuThenPopsThePageThenWouldLeaveTheApp()
+        {
+            var home = await Start();
+            await OpenMenu();
+            Assert.True(LinuxPlatform.BackButtonPressed());
+            Assert.Empty(PopupNavigation.PopupStack);
+            Assert.False(App.Current.HasMenuOpen);
+
+            await MenuRow("AboutUs");
+            await Opened<AboutUs>();
+            var raised = new List<string>();
+            home.PropertyChanged += (sender, e) => raised.Add(e.PropertyName);
+            Assert.True(LinuxPlatform.BackButtonPressed());
+            await Until(() => Page is Home && raised.Contains("IsArabicBackButton"));
+            Assert.Same(home, ViewModel<HomeViewModel>());
+
+            Assert.False(LinuxPlatform.BackButtonPressed());
+            Assert.Same(home, ViewModel<HomeViewModel>());
+        }
+
+        [Fact]
+        public async Task RotationRaisesTheTitleOfThePageOnTop()
+        {
+            await Start();
+            await MenuRow("AboutUs");
+            var about = (BaseViewModel)(await Opened<AboutUs>()).BindingContext;
+            var raised = new List<string>();
+            about.PropertyChanged += (sender, e) => raised.Add(e.PropertyName);
+            LinuxPlatform.Rotated();
+            Assert.Equal(new[] { "Title" }, raised);
         }
     }
 }

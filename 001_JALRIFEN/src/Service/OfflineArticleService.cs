@@ -57,11 +57,11 @@ namespace JALRIFEN.Service
             }
         }
 
-        public async Task<ArticleTable> GetArticlesById(string id)
+        public async Task<ArticleTable> GetArticlesById(string id, string userID)
         {
             using (var releaser = await Locker.LockAsync())
             {
-                return await Database.Table<ArticleTable>().Where(x => x.PageID == id && x.Language == ApplicationSettings.CurrentLanguage).FirstAsync();
+                return await Database.Table<ArticleTable>().Where(x => x.PageID == id && x.UserID == userID && x.Language == ApplicationSettings.CurrentLanguage).FirstAsync();
             }
         }
 

@@ -430,11 +430,17 @@ namespace JALRIFEN.ViewModels
         public LayoutOptions HorizontalOptions => (JALRIFEN.Helpers.ApplicationSettings.RTL) ? LayoutOptions.EndAndExpand : LayoutOptions.StartAndExpand;
 
         public TextAlignment HorizontalTextAlignment => (JALRIFEN.Helpers.ApplicationSettings.RTL) ? TextAlignment.End : TextAlignment.Start;
+        [Translatable]
         public string SymptomChecker_Menu => TranslateExtension.GetValue("SymptomChecker_Menu");
+        [Translatable]
         public string WomenHealth_Menu => TranslateExtension.GetValue("WomenHealth_Menu");
+        [Translatable]
         public string ThreeDQuiz_Menu => TranslateExtension.GetValue("ThreeDQuiz_Menu");
+        [Translatable]
         public string ThreeDAnatomy_App => TranslateExtension.GetValue("ThreeDAnatomy_App");
+        [Translatable]
         public string CardioVascular_App => TranslateExtension.GetValue("CardioVascular_App");
+        [Translatable]
         public string BMI_App => TranslateExtension.GetValue("BMI_App");
         public DelegateCommand BurgerMenuCommand { get; }
         /// <summary>

@@ -300,10 +300,10 @@ namespace JALRIFEN.ViewModels
                         {
                             if (navigationService.NavigationStack.Any())
                             {
-                                // Keeps the root page at index 0 and removes everything above it.
-                                // The list is copied first because removing pages while
-                                // enumerating the live stack would break the enumeration.
-                                var pageStack = navigationService.NavigationStack.Skip(1).ToList();
+                                // Keeps this Home, on top, and removes every page below it, the
+                                // old root included. The list is copied first because removing
+                                // pages while enumerating the live stack would break the enumeration.
+                                var pageStack = navigationService.NavigationStack.Reverse().Skip(1).ToList();
                                 foreach (var page in pageStack)
                                 {
                                     navigationService.RemovePage(page);

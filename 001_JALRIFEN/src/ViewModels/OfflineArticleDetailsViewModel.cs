@@ -111,7 +111,7 @@ namespace JALRIFEN.ViewModels
                 {
                     ErrorMessage = string.Empty;
 
-                    SQLiteModel.ArticleTable _response = await new OfflineArticleService().GetArticlesById(Convert.ToString(parameters.First().Value));
+                    SQLiteModel.ArticleTable _response = await new OfflineArticleService().GetArticlesById(Convert.ToString(parameters.First().Value), ApplicationSettings.LoginID);
 
                     ArticleDetails.Title = _response.Title;
                     ArticleDetails.PublishingPageImageArray = _response.PublishingPageImageArray;

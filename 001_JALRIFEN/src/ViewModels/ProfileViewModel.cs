@@ -279,6 +279,9 @@ namespace JALRIFEN.ViewModels
                             {
                                 SelectedCountry = -1;
                             }
+                            // The picker was bound before the countries were loaded and shows none,
+                            // so the index is raised even when it is unchanged.
+                            RaisePropertyChanged(nameof(SelectedCountry));
                         }
                         if(string.IsNullOrEmpty(ProfileDetails.Interests))
                         {
