@@ -150,8 +150,8 @@ namespace JALRIFEN
                 return _burgerMenuViewModelSingleton ?? (_burgerMenuViewModelSingleton = new BurgerMenuViewModel(this.NavigationService, null));
             }
 
-            // Each Home that restores its state hands in a view model bound to its own navigation,
-            // so the menu follows the Home that is shown.
+            // Each Home hands in the view model it made, bound to its own navigation, whenever it
+            // is shown, so the menu follows the Home that is shown.
             set
             {
                 _burgerMenuViewModelSingleton = value;

@@ -157,6 +157,7 @@ namespace JALRIFEN.Tests
             Assert.Equal(Text("ForgetPassword_Success"), Alerts[1].Message);
 
             login.Password = "Sara#2026";
+            login.IsRememberMe = false;
             Tap(nameof(login.SubmitCommand));
             await Until(() => Page is Home && ApplicationSettings.IsLoggedIn);
             var name = (await ServerProfile(Sara)).FirstName;

@@ -38,6 +38,15 @@ namespace JALRIFEN.Tests
             Assert.Empty(PopupNavigation.PopupStack);
             Assert.False(App.Current.HasMenuOpen);
 
+            var menu = App.Current.BurgerMenuViewModelSingleton;
+            await MenuRow("Home");
+            await Until(() => Page is Home && App.Current.BurgerMenuViewModelSingleton != menu);
+            Assert.True(LinuxPlatform.BackButtonPressed());
+            await Until(() => Page.BindingContext == home);
+            await MenuRow("Settings");
+            await Opened<Settings>();
+            Assert.True(LinuxPlatform.BackButtonPressed());
+            await Until(() => Page is Home);
             await MenuRow("AboutUs");
             await Opened<AboutUs>();
             var raised = new List<string>();

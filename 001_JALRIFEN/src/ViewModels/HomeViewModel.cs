@@ -35,6 +35,7 @@ namespace JALRIFEN.ViewModels
         bool _showEvents;
         ObservableCollection<NewsModel> _newsList;
         ObservableCollection<ArticleModel> _articleList;
+        BurgerMenuViewModel _burgerMenuViewModel;
 
         #endregion
 
@@ -348,8 +349,12 @@ namespace JALRIFEN.ViewModels
                     // Raises change notifications for every property marked [Translatable], so new
                     // properties only need the attribute to be refreshed.
                     GetType().GetRuntimeProperties().Where(o => o.CustomAttributes.Any(a=> a.AttributeType == typeof(TranslatableAttribute))).ForEach(o => RaisePropertyChanged(o.Name));
-                    ((App)App.Current).BurgerMenuViewModelSingleton = new BurgerMenuViewModel(_navigationService, _dialogService );
+                    _burgerMenuViewModel = new BurgerMenuViewModel(_navigationService, _dialogService );
                 }
+                // The menu this Home made is handed back on every visit, a return after a pop
+                // included, so the menu navigates from the Home that is shown.
+                if (_burgerMenuViewModel != null)
+                    ((App)App.Current).BurgerMenuViewModelSingleton = _burgerMenuViewModel;
 
                 RaisePropertyChanged("IsArabicBackButton");
                 RaisePropertyChanged("IsEnglishBackButton");
