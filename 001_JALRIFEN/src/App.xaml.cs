@@ -39,7 +39,10 @@ namespace JALRIFEN
                 NavigationService.NavigateAsync("Navigation/Home");
             }
             catch (Exception ex)
-            { }
+            {
+                // Home opens all the same, and the pages that cannot read the tables show the error.
+                NavigationService.NavigateAsync("Navigation/Home");
+            }
         }
 
         protected override void RegisterTypes(IContainerRegistry containerRegistry)

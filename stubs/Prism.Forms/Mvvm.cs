@@ -84,7 +84,6 @@ namespace Prism.Commands
 
         public event EventHandler CanExecuteChanged;
 
-        // Any argument is accepted: CustomListView asks with the ItemTappedEventArgs, then executes with the item.
         public bool CanExecute(object parameter) => true;
 
         public void Execute(T parameter) => _execute(parameter);

@@ -186,6 +186,23 @@ namespace JALRIFEN.Tests
         }
 
         [Fact]
+        public async Task AFavouriteWithoutTheFavouriteListShowsTheError()
+        {
+            // A remembered account that the server does not know gets no favourite list
+            await Start();
+            await new LoginRememberService().AddCredential(new CredentialTable { UserID = "gone@example.com", Password = "hash" });
+            await Start();
+            var details = await OpenDisease();
+            var alerts = Alerts.Count;
+            Tap(nameof(details.SaveFavouriteCommand));
+
+            await Until(() => Alerts.Count > alerts && !details.IsBusy);
+            Assert.Equal(TranslateExtension.GetValue("Error"), Alerts.Last().Title);
+            Assert.Empty(PopupNavigation.PopupStack);
+            Assert.IsType<DiseaseDetails>(Page);
+        }
+
+        [Fact]
         public async Task SavedAsPdfInTheDataFolder()
         {
             await Start();
@@ -254,7 +271,7 @@ namespace JALRIFEN.Tests
                 await Until(() => !PopupNavigation.PopupStack.Any());
                 var uri = ConsolePlatform.OpenedUris.Last();
                 Assert.EndsWith(host, uri.Host);
-                Assert.EndsWith("=" + link, uri.OriginalString);
+                Assert.EndsWith("=" + Uri.EscapeDataString(link), uri.OriginalString);
             }
             Tap("CopyLinkCommand", root: await Share());
             await Until(() => Alerted("CopyClipBoardSuccess_Message"));

@@ -5,7 +5,10 @@ using System.Linq;
 using System.Threading.Tasks;
 using JALRIFEN.Controls;
 using JALRIFEN.Helpers;
+using JALRIFEN.Interface;
 using JALRIFEN.Linux;
+using JALRIFEN.Service;
+using JALRIFEN.SQLiteModel;
 using JALRIFEN.ViewModels;
 using JALRIFEN.Views;
 using Newtonsoft.Json.Linq;
@@ -172,6 +175,9 @@ namespace JALRIFEN.Tests
         {
             await Start();
             await LogIn(Sara, "Sara#2026", remember);
+            // A remembered credential keeps a hash of the password, not the password
+            var saved = await new LoginRememberService().GetCredential();
+            Assert.True(remember ? saved.Password.Length > 0 && saved.Password != "Sara#2026" : saved == null);
 
             await Start();
             Assert.Equal(remember, ApplicationSettings.IsLoggedIn);
@@ -181,6 +187,34 @@ namespace JALRIFEN.Tests
                 var name = (await ServerProfile(Sara)).FirstName;
                 await Until(() => Menu.UserName == name);
             }
+        }
+
+        [Fact]
+        public async Task ARememberedAccountTheServerDoesNotKnowIsGreetedWithItsSavedName()
+        {
+            await Start();
+            await new LoginRememberService().AddCredential(new CredentialTable { UserID = "gone@example.com", Password = "hash", UserFirstName = "Huda" });
+
+            await Start();
+            Assert.True(ApplicationSettings.IsLoggedIn);
+            await Until(() => Menu.UserName == "Huda");
+        }
+
+        [Fact]
+        public async Task ALoginWhoseCredentialCannotBeSavedShowsTheError()
+        {
+            await Start();
+            DependencyService.Get<ISQLite>().GetConnection().CreateCommand("DROP TABLE CredentialTable").ExecuteScalar<string>();
+            await LogIn();
+            var login = ViewModel<LoginViewModel>();
+            login.UserID = Sara;
+            login.Password = "Sara#2026";
+            Tap(nameof(login.SubmitCommand));
+
+            await Until(() => Alerts.Any());
+            Assert.Equal(Text("Error"), Alerts.Single().Title);
+            Assert.Empty(PopupNavigation.PopupStack);
+            Assert.IsType<Login>(Page);
         }
 
         [Fact]
@@ -252,7 +286,12 @@ namespace JALRIFEN.Tests
             Assert.True(profile.IsInvalidFirstName);
             Assert.Null((await ServerProfile(email)).FirstName);
 
+            // Saved with no gender picked, none is stored
             profile.ProfileDetails.FirstName = "Layla";
+            Tap(nameof(profile.SubmitCommand));
+            await Until(() => Menu.UserName == "Layla");
+            Assert.Null((await ServerProfile(email)).Gender);
+
             profile.SelectedGender = 0;
             var country = profile.Country.First();
             profile.SelectedCountry = profile.GetCountry.IndexOf(country.Text);
@@ -274,8 +313,7 @@ namespace JALRIFEN.Tests
             }
             Tap(nameof(profile.SubmitCommand));
 
-            await Until(() => Menu.UserName == "Layla");
-            Assert.Contains(Alerts, a => a.Message == Text("ProfileSuccess_Message"));
+            await Until(() => Alerts.Count(a => a.Message == Text("ProfileSuccess_Message")) == 2 && !profile.IsBusy);
             Assert.False(profile.IsInvalidFirstName);
             var saved = await ServerProfile(email);
             Assert.Equal("Layla", saved.FirstName);
@@ -289,6 +327,18 @@ namespace JALRIFEN.Tests
             Tap(nameof(Menu.NavigateCommand), "Profile", PopupNavigation.PopupStack.Last());
             await Until(() => Page != page && ViewModel<ProfileViewModel>()?.ProfileDetails?.FirstName == "Layla" && !ViewModel<ProfileViewModel>().IsBusy);
             Assert.Equal(0, Tree(Page).OfType<Picker>().Single(p => p.ItemsSource == ViewModel<ProfileViewModel>().GetCountry).SelectedIndex);
+
+            // A stored country that the list does not hold shows none, with the interests
+            saved.CountryID = 99999;
+            await Ask<BaseResponse>("/updateprofile", saved);
+            var alerts = Alerts.Count;
+            var shown = Page;
+            Tap(nameof(Menu.NavigateCommand), "Profile", await OpenMenu());
+            await Until(() => Page != shown && ViewModel<ProfileViewModel>()?.ProfileDetails?.CountryID == 99999 && !ViewModel<ProfileViewModel>().IsBusy);
+            Assert.Equal(-1, Tree(Page).OfType<Picker>().Single(p => p.ItemsSource == ViewModel<ProfileViewModel>().GetCountry).SelectedIndex);
+            Assert.NotEmpty(Tree(Page.FindByName<StackLayout>("stkInterest")).OfType<CustomCheckbox>());
+            Assert.Empty(PopupNavigation.PopupStack.OfType<LoadingPage>());
+            Assert.Equal(alerts, Alerts.Count);
         }
 
         [Fact]

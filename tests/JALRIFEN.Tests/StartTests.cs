@@ -1,5 +1,7 @@
 using System.Collections.Generic;
+using System.IO;
 using System.Threading.Tasks;
+using JALRIFEN.Helpers;
 using JALRIFEN.Linux;
 using JALRIFEN.ViewModels;
 using JALRIFEN.Views;
@@ -27,6 +29,16 @@ namespace JALRIFEN.Tests
             Assert.Contains(disease.ArticleList[0].Title, screen);
             Assert.Contains(tip.ArticleList[0].Title, screen);
             Assert.Contains("الرئيسية", screen);
+        }
+
+        [Fact]
+        public async Task HomeOpensWithTheErrorWhenTheDatabaseCannotBeOpened()
+        {
+            Directory.CreateDirectory(Path.Combine(DataFolder, "JALRIFEN.db3"));
+            await Start();
+
+            Assert.IsType<Home>(Page);
+            Assert.Contains(Alerts, a => a.Title == TranslateExtension.GetValue("Error"));
         }
 
         [Fact]

@@ -24,15 +24,14 @@ namespace JALRIFEN.Controls
         }
 
         /// <summary>
-        /// CanExecute receives the event args while Execute receives the tapped item. Null items
-        /// are ignored.
+        /// CanExecute and Execute both receive the tapped item. Null items are ignored.
         /// </summary>
         void OnItemTapped(object sender, ItemTappedEventArgs e)
         {
             if (e.Item == null)
                 return;
 
-            if (ItemTapCommand != null && ItemTapCommand.CanExecute(e))
+            if (ItemTapCommand != null && ItemTapCommand.CanExecute(e.Item))
             {
                 ItemTapCommand.Execute(e.Item);
                 // The selection is cleared only after the command runs, so the tapped row does not

@@ -24,15 +24,15 @@ namespace JALRIFEN.Controls
 		}
 
         /// <summary>
-        /// Null items are ignored. CanExecute receives the event args while Execute receives the
-        /// tapped item. Selection is left in place.
+        /// Null items are ignored. CanExecute and Execute both receive the tapped item. Selection
+        /// is left in place.
         /// </summary>
         void OnItemTapped(object sender, ItemTappedEventArgs e)
 		{
 			if (e.Item == null)
 				return;
 
-			if (ItemTapCommand != null && ItemTapCommand.CanExecute(e))
+			if (ItemTapCommand != null && ItemTapCommand.CanExecute(e.Item))
 				ItemTapCommand.Execute(e.Item);
 		}
     }

@@ -5,6 +5,7 @@ namespace JALRIFEN
     using System.Collections.ObjectModel;
     using System.IO;
     using System.Linq;
+    using System.Security.Cryptography;
     using System.Text.RegularExpressions;
     using Xamarin.Forms;
 
@@ -32,6 +33,17 @@ namespace JALRIFEN
         public static bool IsValidFirstName(this string value)
         {
             return !value.IsBlank() && value.Trim().All(c => char.IsLetter(c) || c == ' ');
+        }
+
+        /// <summary>
+        /// A salted PBKDF2 hash of the password (salt first, Base64), kept in place of the password.
+        /// </summary>
+        public static string ToPasswordHash(this string password)
+        {
+            using (var pbkdf2 = new Rfc2898DeriveBytes(password, 16, 10000))
+            {
+                return Convert.ToBase64String(pbkdf2.Salt.Concat(pbkdf2.GetBytes(32)).ToArray());
+            }
         }
 
         public static Stream GetStreamFromByte(this byte[] bytes)

@@ -385,11 +385,17 @@ namespace JALRIFEN.ViewModels
 
         public DelegateCommand SaveFavouriteCommand { get; }
         /// <summary>
-        /// The steps run in this order: login check, already-favourite check, busy guard,
-        /// server-side limit, then add. Every return after the popup is pushed must pop it first.
+        /// The steps run in this order: busy guard (before the try, so its return leaves the running
+        /// command's flag set), login check, already-favourite check, server-side limit, then add.
+        /// Every return after the popup is pushed must pop it first.
         /// </summary>
         private async Task OnSaveFavouriteCommandExecuted()
         {
+            if (IsBusy)
+            {
+                return;
+            }
+
             try
             {
                 if (!IsLogedinUser())
@@ -406,11 +412,6 @@ namespace JALRIFEN.ViewModels
                     TranslateExtension.GetValue("FavouriteSuccess_Message"),
                     TranslateExtension.GetValue("OK"));
 
-                    return;
-                }
-
-                if (IsBusy)
-                {
                     return;
                 }
 
@@ -466,7 +467,16 @@ namespace JALRIFEN.ViewModels
             }
             catch (Exception ex)
             {
-                await ((Page)Xamarin.Forms.Application.Current.MainPage).Navigation.PopPopupAsync(false);
+                // The catch can be reached before the loading popup was pushed, for example when the
+                // favourite list could not be fetched. Popping then has nothing to remove, so its
+                // own exception is ignored and does not hide the original error.
+                try
+                {
+                    await ((Page)Xamarin.Forms.Application.Current.MainPage).Navigation.PopPopupAsync(false);
+                }
+                catch (Exception)
+                {
+                }
                 ErrorMessage = ex.Message;
             }
 
@@ -483,14 +493,14 @@ namespace JALRIFEN.ViewModels
         /// </summary>
         private async Task OnDeleteFavouriteCommandExecuted()
         {
+            if (IsBusy)
+            {
+                return;
+            }
+
             try
             {
                 if (!IsLogedinUser())
-                {
-                    return;
-                }
-
-                if (IsBusy)
                 {
                     return;
                 }
@@ -546,13 +556,13 @@ namespace JALRIFEN.ViewModels
         /// </summary>
         private async Task OnSavePDFCommandExecuted(ArticleModel articleDetails)
         {
+            if (IsBusy)
+            {
+                return;
+            }
+
             try
             {
-                if (IsBusy)
-                {
-                    return;
-                }
-
                 IsBusy = true;
 
                 var status = await CrossPermissions.Current.CheckPermissionStatusAsync(Permission.Storage);
@@ -633,14 +643,14 @@ namespace JALRIFEN.ViewModels
         /// </summary>
         private async Task OnSaveOfflineCommandExecuted()
         {
+            if (IsBusy)
+            {
+                return;
+            }
+
             try
             {
                 if (!IsLogedinUser())
-                {
-                    return;
-                }
-
-                if (IsBusy)
                 {
                     return;
                 }
@@ -648,9 +658,11 @@ namespace JALRIFEN.ViewModels
 
                 IsBusy = true;
              
+                var articleExist = await new Service.OfflineArticleService().ArticleExists(ArticleDetails.PageID, Helpers.ApplicationSettings.LoginID);
+
                 // The count is per LoginID, so each user on the device has a separate limit of 30
-                // saved articles.
-                if (new Service.OfflineArticleService().GetArticleCount(Helpers.ApplicationSettings.LoginID) >= 30)
+                // saved articles. Updating a saved copy adds no row, so only a new copy is refused.
+                if (articleExist == null && new Service.OfflineArticleService().GetArticleCount(Helpers.ApplicationSettings.LoginID) >= 30)
                 {
                     await ((Page)Xamarin.Forms.Application.Current.MainPage).Navigation.PopPopupAsync(false);
                     await _dialogService.DisplayAlertAsync(
@@ -660,8 +672,6 @@ namespace JALRIFEN.ViewModels
 
                     return;
                 }
-
-                var articleExist = await new Service.OfflineArticleService().ArticleExists(ArticleDetails.PageID, Helpers.ApplicationSettings.LoginID);
 
                 if (articleExist != null)
                 {
@@ -755,14 +765,14 @@ namespace JALRIFEN.ViewModels
         /// </summary>
         private async Task OnSubmitCommentsCommandExecuted()
         {
+            if (IsBusy)
+            {
+                return;
+            }
+
             try
             {
                 if (!IsLogedinUser())
-                {
-                    return;
-                }
-
-                if (IsBusy)
                 {
                     return;
                 }
@@ -810,14 +820,14 @@ namespace JALRIFEN.ViewModels
         public DelegateCommand<string> UserRatingCommand { get; }
         private async Task OnUserRatingCommandExecuted(string userProvidedRating)
         {
+            if (IsBusy)
+            {
+                return;
+            }
+
             try
             {
                 if (!IsLogedinUser())
-                {
-                    return;
-                }
-
-                if (IsBusy)
                 {
                     return;
                 }

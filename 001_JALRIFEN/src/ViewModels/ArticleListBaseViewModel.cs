@@ -112,13 +112,13 @@ namespace JALRIFEN.ViewModels
 
         private async Task LoadArticlesByMenuID(int menuID)
         {
+            if (IsBusy)
+            {
+                return;
+            }
+
             try
             {
-                if (IsBusy)
-                {
-                    return;
-                }
-
                 IsBusy = true;
                 ErrorMessage = string.Empty;
                 var response = await SharePointConnector.GetAllArticle(ArticleListService, menuID);

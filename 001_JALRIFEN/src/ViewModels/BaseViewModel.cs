@@ -505,8 +505,8 @@ namespace JALRIFEN.ViewModels
                 ErrorMessage = ex.Message;
             }
 
-            // Runs after the popup is gone; a null model, from a failed fetch, falls to the
-            // no-data message.
+            // Runs after the popup is gone; a failed fetch has shown its error already, and only an
+            // answer with no entries and no error falls to the no-data message.
             try
             {
                 if (articleMenuContainerModel != null && articleMenuContainerModel.ArticleMenuList != null && articleMenuContainerModel.ArticleMenuList.Count > 0)
@@ -520,7 +520,7 @@ namespace JALRIFEN.ViewModels
                         await _navigationService.NavigateAsync("HealthyLifestyle", nav);
                     }
                 }
-                else
+                else if (articleMenuContainerModel != null && string.IsNullOrEmpty(articleMenuContainerModel.ErrorMessage))
                 {
                     ErrorMessage = TranslateExtension.GetValue("NoDataMessage");
                 }

@@ -35,20 +35,19 @@ namespace JALRIFEN.ViewModels
                 ApplicationSettings.Password = userCredential.Password;
                 ApplicationSettings.IsLoggedIn = true;
 
-                try
+                // The profile loads in the background; when that fails, the name and picture saved
+                // with the credential are shown.
+                Task.Run(async () =>
                 {
-                    Task.Run(async () =>
+                    try
                     {
                         await LoadProfile();
-                    });
-                }
-                catch
-                {
-                    Task.Run(async () =>
+                    }
+                    catch
                     {
                         await LoginActionBurgerMenuRefresh(userCredential.UserFirstName, userCredential.UserProfileImage);
-                    });
-                }
+                    }
+                });
             }
 
             BuildMenuList();
@@ -211,6 +210,10 @@ namespace JALRIFEN.ViewModels
 
                 RaisePropertyChanged("Welcome_Label");
                 RaisePropertyChanged("EditProfile_Label");
+            }
+            else
+            {
+                throw new Exception(response?.ErrorMessage);
             }
         }
 

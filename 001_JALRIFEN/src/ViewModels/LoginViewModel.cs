@@ -133,12 +133,13 @@ namespace JALRIFEN.ViewModels
 
                 if (response.Success)
                 {
-                    ApplicationSettings.SetCredential(UserID, Password);
+                    // Only a hash of the password is kept, in memory and in a remembered credential.
+                    ApplicationSettings.SetCredential(UserID, Password.ToPasswordHash());
                     if (IsRememberMe)
                         await new LoginRememberService().AddCredential(new CredentialTable
                         {
                             UserID = UserID,
-                            Password = Password,
+                            Password = ApplicationSettings.Password,
                             UserFirstName = response.FirstName,
                             UserProfileImage = response.ProfilePicture
                         });
@@ -161,7 +162,15 @@ namespace JALRIFEN.ViewModels
             }
             catch (Exception ex)
             {
-                await App.Current.MainPage.Navigation.PopPopupAsync();
+                // An error after the login answer comes when the popup is closed already. Popping
+                // then has nothing to remove, so its own exception is ignored and the error shown.
+                try
+                {
+                    await App.Current.MainPage.Navigation.PopPopupAsync();
+                }
+                catch (Exception)
+                {
+                }
                 ErrorMessage = ex.Message;
             }
         }

@@ -270,10 +270,9 @@ namespace JALRIFEN.ViewModels
                         {
                             if (response.CountryID != 0)
                             {
-                                // First throws if the stored CountryID is not in the list. The
-                                // catch block below then shows the exception message, and the
-                                // interests are not prepared.
-                                SelectedCountry = Country.IndexOf(Country.First(x => x.CountryID == response.CountryID));
+                                // A stored CountryID that is not in the list gives -1, as if none
+                                // were picked, and the CountryID is kept on submit.
+                                SelectedCountry = Country.IndexOf(Country.FirstOrDefault(x => x.CountryID == response.CountryID));
                             }
                             else
                             {
@@ -330,6 +329,7 @@ namespace JALRIFEN.ViewModels
                     // Both the new bytes and the changed flag are written, so the submit call can
                     // tell that the picture was replaced.
                     ProfileDetails.ProfilePicture = stream.GetByteFromStream();
+                    stream.Dispose();
                     ProfileDetails.ProfilePictureChanged = true;
                     LocalPicture = ImageSource.FromStream(() =>
                     {
@@ -359,8 +359,8 @@ namespace JALRIFEN.ViewModels
                     await App.Current.MainPage.Navigation.PushPopupAsync(new LoadingPage(), false);
 
                     ProfileDetails.LoginID = ApplicationSettings.LoginID;
-                    // Index -1, where no gender was picked, is sent as "Female".
-                    ProfileDetails.Gender = SelectedGender == 0 ? "Male" : "Female";
+                    // Index -1, where no gender was picked, keeps the gender loaded from the backend.
+                    ProfileDetails.Gender = SelectedGender == -1 ? ProfileDetails.Gender : SelectedGender == 0 ? "Male" : "Female";
                     // When no country is picked, the CountryID loaded from the backend is left as
                     // it was.
                     if (SelectedCountry != -1 && Country != null)
@@ -430,10 +430,9 @@ namespace JALRIFEN.ViewModels
                 {
                     var stkInterest = InterestStackPanel.FindByName<StackLayout>("stkInterest");
                     stkInterest.HorizontalOptions = HorizontalOptions;
-                    // The layout is built only once. If it already has children it is left as it
-                    // is, so repeated loads do not add duplicate rows.
-                    if (stkInterest.Children != null && stkInterest.Children.Any())
-                        return;
+                    // The layout is built anew on each load, so its checkboxes follow the user's
+                    // interests just loaded and repeated loads do not add duplicate rows.
+                    stkInterest.Children.Clear();
 
                     foreach (var itemLvl1 in items)
                     {
@@ -491,6 +490,7 @@ namespace JALRIFEN.ViewModels
             }
             catch (Exception e)
             {
+                ErrorMessage = e.Message;
             }
         }
 

@@ -22,18 +22,17 @@ namespace JALRIFEN.ViewModels
         public SocialShareViewModel(INavigationService navigationService, IPageDialogService dialogService)
             : base(navigationService, dialogService)
         {
-            // ArticleLink is appended as it is, not URL-escaped, and a null link gives just the
-            // base address; a string that makes the Uri invalid throws here, outside Share's try
-            // block.
+            // ArticleLink is URL-escaped into the query, so its own query string and fragment reach
+            // the target whole; a null link gives just the base address.
             ShareinFaceBookCommand =
-                new DelegateCommand<string>(async param => { await Share(new Uri("https://www.facebook.com/sharer/sharer.php?u=" + ArticleLink)); });
+                new DelegateCommand<string>(async param => { await Share(new Uri("https://www.facebook.com/sharer/sharer.php?u=" + Uri.EscapeDataString(ArticleLink ?? string.Empty))); });
 
             ShareinLinkedInCommand =
                 new DelegateCommand<string>(
-                    async param => { await Share(new Uri("https://www.linkedin.com/shareArticle?mini=true&url=" + ArticleLink)); });
+                    async param => { await Share(new Uri("https://www.linkedin.com/shareArticle?mini=true&url=" + Uri.EscapeDataString(ArticleLink ?? string.Empty))); });
 
             ShareinTwitterCommand =
-                new DelegateCommand<string>(async param => { await Share(new Uri("https://mobile.twitter.com/compose/tweet?text=" + ArticleLink)); });
+                new DelegateCommand<string>(async param => { await Share(new Uri("https://mobile.twitter.com/compose/tweet?text=" + Uri.EscapeDataString(ArticleLink ?? string.Empty))); });
 
             CopyLinkCommand = new DelegateCommand<string>(async param =>
             {
