@@ -93,7 +93,7 @@ namespace JALRIFEN.Service
 
        public static async Task<ArticleMenuContainerModel> GetWomentHealthMenu()
         {
-            return await Get<ArticleMenuContainerModel>(new Uri($"{ServiceConstants.BASE_URL}/{JALRIFEN.Helpers.ApplicationSettings.CurrentLanguage}/getWomenHealth"));
+            return await Get<ArticleMenuContainerModel>(new Uri($"{ServiceConstants.BASE_URL}/{JALRIFEN.Helpers.ApplicationSettings.CurrentLanguage}/{ServiceConstants.GET_WOMENHEALTH_MENU}"));
         }
 
         public static async Task<byte[]> GetImageArray(string imageURL)
@@ -136,36 +136,36 @@ namespace JALRIFEN.Service
 
         public static async Task<NewsContainerModel> GetAllNews()
         {
-            return await Get<NewsContainerModel>(new Uri($"{ServiceConstants.BASE_URL}/{JALRIFEN.Helpers.ApplicationSettings.CurrentLanguage}/getAllNews"));
+            return await Get<NewsContainerModel>(new Uri($"{ServiceConstants.BASE_URL}/{JALRIFEN.Helpers.ApplicationSettings.CurrentLanguage}/{ServiceConstants.GET_ALL_NEWS}"));
         }
 
         public static async Task<NewsContainerModel> GetTopNews()
         {
-            return await Get<NewsContainerModel>(new Uri($"{ServiceConstants.BASE_URL}/{JALRIFEN.Helpers.ApplicationSettings.CurrentLanguage}/getnews"));
+            return await Get<NewsContainerModel>(new Uri($"{ServiceConstants.BASE_URL}/{JALRIFEN.Helpers.ApplicationSettings.CurrentLanguage}/{ServiceConstants.GET_TOP_NEWS}"));
         }
 
         public static async Task<CountryContainerModel> GetCountry()
         {
-            return await Get<CountryContainerModel>(new Uri($"{ServiceConstants.BASE_URL}/{JALRIFEN.Helpers.ApplicationSettings.CurrentLanguage}/getCountry"));
+            return await Get<CountryContainerModel>(new Uri($"{ServiceConstants.BASE_URL}/{JALRIFEN.Helpers.ApplicationSettings.CurrentLanguage}/{ServiceConstants.GET_COUNTRY}"));
         }
 
         public static async Task<SymptomGenderModel> GetSymptomCheckerGender()
         {
-            return await Get<SymptomGenderModel>(new Uri($"{ServiceConstants.BASE_URL}/{JALRIFEN.Helpers.ApplicationSettings.CurrentLanguage}/getSymGender"));
+            return await Get<SymptomGenderModel>(new Uri($"{ServiceConstants.BASE_URL}/{JALRIFEN.Helpers.ApplicationSettings.CurrentLanguage}/{ServiceConstants.GET_SYMPTOMCHECKER_GENDER}"));
         }
         public static async Task<SymptomCategoryModel> GetSymptomCheckerCategory()
         {
-            return await Get<SymptomCategoryModel>(new Uri($"{ServiceConstants.BASE_URL}/{JALRIFEN.Helpers.ApplicationSettings.CurrentLanguage}/getSymCategory"));
+            return await Get<SymptomCategoryModel>(new Uri($"{ServiceConstants.BASE_URL}/{JALRIFEN.Helpers.ApplicationSettings.CurrentLanguage}/{ServiceConstants.GET_SYMPTOMCHECKER_BODYPARTS}"));
         }
 
         public static async Task<ProfileInterestModel> GetProfileInterest()
         {
-            return await Get<ProfileInterestModel>(new Uri($"{ServiceConstants.BASE_URL}/{JALRIFEN.Helpers.ApplicationSettings.CurrentLanguage}/getallinterest"));
+            return await Get<ProfileInterestModel>(new Uri($"{ServiceConstants.BASE_URL}/{JALRIFEN.Helpers.ApplicationSettings.CurrentLanguage}/{ServiceConstants.GET_PROFILE_INTERESTS}"));
         }
 
         public static async Task<HealthContainerModel> GetArabHealth()
         {
-            return await Get<HealthContainerModel>(new Uri($"{ServiceConstants.BASE_URL}/{JALRIFEN.Helpers.ApplicationSettings.CurrentLanguage}/healthContent"));
+            return await Get<HealthContainerModel>(new Uri($"{ServiceConstants.BASE_URL}/{JALRIFEN.Helpers.ApplicationSettings.CurrentLanguage}/{ServiceConstants.GET_ARAB_HEALTH}"));
         }
 
         public static async Task<ArticleModel> GetArticleDetails(ArticleRequestModel articleRequestModel)
@@ -174,7 +174,7 @@ namespace JALRIFEN.Service
             {
                 return GetArticleDetails();
             }
-            var uri = new Uri($"{ServiceConstants.BASE_URL}/{JALRIFEN.Helpers.ApplicationSettings.CurrentLanguage}/getarticledetails");
+            var uri = new Uri($"{ServiceConstants.BASE_URL}/{JALRIFEN.Helpers.ApplicationSettings.CurrentLanguage}/{ServiceConstants.GET_ARTICLE_DETAILS}");
             return await Post<ArticleModel, ArticleRequestModel>(articleRequestModel, uri);
         }
 
@@ -184,7 +184,7 @@ namespace JALRIFEN.Service
             {
                 return GetArticleDetails();
             }
-            var uri = new Uri($"{ServiceConstants.BASE_URL}/{JALRIFEN.Helpers.ApplicationSettings.CurrentLanguage}/getarticlesearchdetails");
+            var uri = new Uri($"{ServiceConstants.BASE_URL}/{JALRIFEN.Helpers.ApplicationSettings.CurrentLanguage}/{ServiceConstants.GET_ARTICLE_SEARCH_DETAILS}");
             return await Post<ArticleModel, ArticleRequestModel>(articleRequestModel, uri);
         }
 
@@ -194,7 +194,7 @@ namespace JALRIFEN.Service
             {
                 return GetArticleDetails();
             }
-            var uri = new Uri($"{ServiceConstants.BASE_URL}/{JALRIFEN.Helpers.ApplicationSettings.CurrentLanguage}/getarticlecomments");
+            var uri = new Uri($"{ServiceConstants.BASE_URL}/{JALRIFEN.Helpers.ApplicationSettings.CurrentLanguage}/{ServiceConstants.GET_ARTICLE_COMMENTS}");
             return await Post<ArticleModel, ArticleRequestModel>(articleRequestModel, uri);
         }
         public static async Task<ArticleModel> GetArticleRatings(ArticleRequestModel articleRequestModel)
@@ -203,59 +203,59 @@ namespace JALRIFEN.Service
             {
                 return GetArticleDetails();
             }
-            var uri = new Uri($"{ServiceConstants.BASE_URL}/{JALRIFEN.Helpers.ApplicationSettings.CurrentLanguage}/getarticlerating");
+            var uri = new Uri($"{ServiceConstants.BASE_URL}/{JALRIFEN.Helpers.ApplicationSettings.CurrentLanguage}/{ServiceConstants.GET_ARTICLE_RATINGS}");
             return await Post<ArticleModel, ArticleRequestModel>(articleRequestModel, uri);
         }
         public static async Task<ProfileUserModel> AuthenticateUser(RegisterUserRequestModel registerUserModel)
         {
-            var uri = new Uri(ServiceConstants.BASE_URL + "/loginuser");
+            var uri = new Uri(ServiceConstants.BASE_URL + "/" + ServiceConstants.LOGIN);
             return await Post<ProfileUserModel, RegisterUserRequestModel>(registerUserModel, uri);
         }
         public static async Task<BaseResponse> ForgetUserPassword(BaseRequest baseRequest)
         {
-            var uri = new Uri(ServiceConstants.BASE_URL + "/forgetpassword");
+            var uri = new Uri(ServiceConstants.BASE_URL + "/" + ServiceConstants.FORGET_PASSWORD);
             return await Post<BaseResponse, BaseRequest>(baseRequest, uri);
         }
         public static async Task<ArticleModel> UpdateArticleComment(ArticleCommentsModel articleCommentsModel)
         {
-            var uri = new Uri($"{ServiceConstants.BASE_URL}/{JALRIFEN.Helpers.ApplicationSettings.CurrentLanguage}/updatecomment");
+            var uri = new Uri($"{ServiceConstants.BASE_URL}/{JALRIFEN.Helpers.ApplicationSettings.CurrentLanguage}/{ServiceConstants.UPDATE_ARTICLE_COMMENT}");
             return await Post<ArticleModel, ArticleCommentsModel>(articleCommentsModel, uri);
         }
 
         public static async Task<ArticleModel> UpdateArticleRating(ArticleRatingModel articleRatingModel)
         {
-            var uri = new Uri($"{ServiceConstants.BASE_URL}/{JALRIFEN.Helpers.ApplicationSettings.CurrentLanguage}/updaterating");
+            var uri = new Uri($"{ServiceConstants.BASE_URL}/{JALRIFEN.Helpers.ApplicationSettings.CurrentLanguage}/{ServiceConstants.UPDATE_ARTICLE_RATING}");
             return await Post<ArticleModel, ArticleRatingModel>(articleRatingModel, uri);
         }
         public static async Task<PdfModel> GetArticlePDF(PdfRequestModel pdfRequestModel)
         {
-            var uri = new Uri($"{ServiceConstants.BASE_URL}/{JALRIFEN.Helpers.ApplicationSettings.CurrentLanguage}/getpdf");
+            var uri = new Uri($"{ServiceConstants.BASE_URL}/{JALRIFEN.Helpers.ApplicationSettings.CurrentLanguage}/{ServiceConstants.GET_ARTICLE_PDF}");
             return await Post<PdfModel, PdfRequestModel>(pdfRequestModel, uri);
         }
         public static async Task<NewsModel> GetNewsDetails(BaseRequest baseRequestModel)
         {
-            var uri = new Uri($"{ServiceConstants.BASE_URL}/{JALRIFEN.Helpers.ApplicationSettings.CurrentLanguage}/getnewsdetails");
+            var uri = new Uri($"{ServiceConstants.BASE_URL}/{JALRIFEN.Helpers.ApplicationSettings.CurrentLanguage}/{ServiceConstants.GET_NEWS_DETAILS}");
             return await Post<NewsModel, BaseRequest>(baseRequestModel, uri);
         }
         public static async Task<NewsModel> GetNewsSearchDetails(ArticleRequestModel articleRequestModel)
         {
-            var uri = new Uri($"{ServiceConstants.BASE_URL}/{JALRIFEN.Helpers.ApplicationSettings.CurrentLanguage}/getnewssearchdetails");
+            var uri = new Uri($"{ServiceConstants.BASE_URL}/{JALRIFEN.Helpers.ApplicationSettings.CurrentLanguage}/{ServiceConstants.GET_NEWS_SEARCH_DETAILS}");
             return await Post<NewsModel, BaseRequest>(articleRequestModel, uri);
         }
         public static async Task<BaseResponse> RegisterUser(RegisterUserRequestModel registerUserModel)
         {
-            var uri = new Uri(ServiceConstants.BASE_URL + "/registeruser");
+            var uri = new Uri(ServiceConstants.BASE_URL + "/" + ServiceConstants.REGISTER);
             return await Post<BaseResponse, RegisterUserRequestModel>(registerUserModel, uri);
         }
         public static async Task<FavouritesModel> GetFavouriteArticleList(BaseRequest baseRequest)
         {
-            var uri = new Uri(ServiceConstants.BASE_URL + "/getfavlist");
+            var uri = new Uri(ServiceConstants.BASE_URL + "/" + ServiceConstants.GET_FAV_LIST);
             return await Post<FavouritesModel, BaseRequest>(baseRequest, uri);
         }
 
         public static async Task<ArticleContainerModel> GetFavouriteCount(BaseRequest baseRequest)
         {
-            var uri = new Uri(ServiceConstants.BASE_URL + "/getfavcount");
+            var uri = new Uri(ServiceConstants.BASE_URL + "/" + ServiceConstants.COUNT_FAV);
             return await Post<ArticleContainerModel, BaseRequest>(baseRequest, uri);
         }
 
@@ -265,67 +265,67 @@ namespace JALRIFEN.Service
             {
                 return GetArticle();
             }
-            var uri = new Uri($"{ServiceConstants.BASE_URL}/{JALRIFEN.Helpers.ApplicationSettings.CurrentLanguage}/getFaourite");
+            var uri = new Uri($"{ServiceConstants.BASE_URL}/{JALRIFEN.Helpers.ApplicationSettings.CurrentLanguage}/{ServiceConstants.GET_FAV}");
             return await Post<ArticleContainerModel, FavouriteRequestModel>(favouriteRequestModel, uri);
         }
 
         public static async Task<BaseResponse> AddFavouriteArticle(BaseRequest baseRequest)
         {
-            var uri = new Uri($"{ServiceConstants.BASE_URL}/{JALRIFEN.Helpers.ApplicationSettings.CurrentLanguage}/addfavourite");
+            var uri = new Uri($"{ServiceConstants.BASE_URL}/{JALRIFEN.Helpers.ApplicationSettings.CurrentLanguage}/{ServiceConstants.ADD_FAV}");
             return await Post<BaseResponse, BaseRequest>(baseRequest, uri);
         }
 
         public static async Task<BaseResponse> DeleteFavouriteArticle(BaseRequest baseRequest)
         {
-            var uri = new Uri($"{ServiceConstants.BASE_URL}/{JALRIFEN.Helpers.ApplicationSettings.CurrentLanguage}/deletefavourite");
+            var uri = new Uri($"{ServiceConstants.BASE_URL}/{JALRIFEN.Helpers.ApplicationSettings.CurrentLanguage}/{ServiceConstants.DELETE_FAV}");
             return await Post<BaseResponse, BaseRequest>(baseRequest, uri);
         }
 
         public static async Task<EventContainerModel> GetEvents(EventRequestModel eventRequestModel)
         {
-            var uri = new Uri($"{ServiceConstants.BASE_URL}/{JALRIFEN.Helpers.ApplicationSettings.CurrentLanguage}/getevents");
+            var uri = new Uri($"{ServiceConstants.BASE_URL}/{JALRIFEN.Helpers.ApplicationSettings.CurrentLanguage}/{ServiceConstants.GET_EVENTS}");
             return await Post<EventContainerModel, EventRequestModel>(eventRequestModel, uri);
         }
 
         public static async Task<EventModel> GetEventDetails(BaseRequest baseRequest)
         {
-            var uri = new Uri($"{ServiceConstants.BASE_URL}/{JALRIFEN.Helpers.ApplicationSettings.CurrentLanguage}/geteventdetails");
+            var uri = new Uri($"{ServiceConstants.BASE_URL}/{JALRIFEN.Helpers.ApplicationSettings.CurrentLanguage}/{ServiceConstants.GET_EVENT_DETAILS}");
             return await Post<EventModel, BaseRequest>(baseRequest, uri);
         }
 
         public static async Task<ProfileUserModel> GetProfileDetails(BaseRequest baseRequest)
         {
-            var uri = new Uri(ServiceConstants.BASE_URL + "/getprofile");
+            var uri = new Uri(ServiceConstants.BASE_URL + "/" + ServiceConstants.GET_PROFILE_DETAILS);
             return await Post<ProfileUserModel, BaseRequest>(baseRequest, uri);
         }
 
         public static async Task<BaseResponse> UpdateProfile(ProfileUserModel profileUserModel)
         {
-            var uri = new Uri(ServiceConstants.BASE_URL + "/updateprofile");
+            var uri = new Uri(ServiceConstants.BASE_URL + "/" + ServiceConstants.UPDATE_PROFILE_DETAILS);
             return await Post<BaseResponse, ProfileUserModel>(profileUserModel, uri);
         }
 
         public static async Task<SymptomContainerModel> GetSymptoms(SymptomRequestModel symptomRequestModel)
         {
-            var uri = new Uri($"{ServiceConstants.BASE_URL}/{JALRIFEN.Helpers.ApplicationSettings.CurrentLanguage}/getSymptoms");
+            var uri = new Uri($"{ServiceConstants.BASE_URL}/{JALRIFEN.Helpers.ApplicationSettings.CurrentLanguage}/{ServiceConstants.GET_SYMPTOMCHECKER_SYMPTOMS}");
             return await Post<SymptomContainerModel, SymptomRequestModel>(symptomRequestModel, uri);
         }
 
         public static async Task<SymptomContentModel> GetSymptomContent(SymptomContentRequestModel symptomContentRequestModel)
         {
-            var uri = new Uri($"{ServiceConstants.BASE_URL}/{JALRIFEN.Helpers.ApplicationSettings.CurrentLanguage}/getSymContent");
+            var uri = new Uri($"{ServiceConstants.BASE_URL}/{JALRIFEN.Helpers.ApplicationSettings.CurrentLanguage}/{ServiceConstants.GET_SYMPTOMCHECKER_CONTENT}");
             return await Post<SymptomContentModel, SymptomContentRequestModel>(symptomContentRequestModel, uri);
         }
 
         public static async Task<SearchContainerModel> GetSearch(SearchRequestModel searchRequestModel)
         {
-            var uri = new Uri($"{ServiceConstants.BASE_URL}/{JALRIFEN.Helpers.ApplicationSettings.CurrentLanguage}/search");
+            var uri = new Uri($"{ServiceConstants.BASE_URL}/{JALRIFEN.Helpers.ApplicationSettings.CurrentLanguage}/{ServiceConstants.GET_SEARCH}");
             return await Post<SearchContainerModel, SearchRequestModel>(searchRequestModel, uri);
         }
 
         public static async Task<DictionaryResultContainerModel> GetDictionary(SearchRequestModel searchRequestModel)
         {
-            var uri = new Uri($"{ServiceConstants.BASE_URL}/{JALRIFEN.Helpers.ApplicationSettings.CurrentLanguage}/dictionarySearch");
+            var uri = new Uri($"{ServiceConstants.BASE_URL}/{JALRIFEN.Helpers.ApplicationSettings.CurrentLanguage}/{ServiceConstants.GET_DICTIONARY_SEARCH}");
             return await Post<DictionaryResultContainerModel, SearchRequestModel>(searchRequestModel, uri);
         }
 

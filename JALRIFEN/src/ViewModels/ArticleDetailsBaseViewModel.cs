@@ -339,7 +339,7 @@ namespace JALRIFEN.ViewModels
                 if (parameters != null && parameters.Any())
                 {
                     ArticleModel resultData;
-                    if (parameters.Keys.Any(x => x == "FromSearch"))
+                    if (parameters.Keys.Any(x => x == Service.AppConstants.SEARCH_PARAMETER))
                     {
                         resultData = await Service.SharePointConnector.GetArticleSearchDetails(new ArticleRequestModel { UniqueID = parameters.First().Value.ToString(), UserID = Helpers.ApplicationSettings.LoginID });
                     }

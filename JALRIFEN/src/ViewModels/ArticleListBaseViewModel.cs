@@ -39,13 +39,13 @@ namespace JALRIFEN.ViewModels
                 switch (ArticleType)
                 {
                     case ArticleType.Disease:
-                        return "getAllDisease";
+                        return ServiceConstants.GET_DISEASES_ALL;
                     case ArticleType.Diagnosis:
-                        return "getAllDiagnosis";
+                        return ServiceConstants.GET_DIAGNOSIS_ALL;
                     case ArticleType.HealthyLife:
-                        return "getAllHLStyle";
+                        return ServiceConstants.GET_HEALTHY_LIFESTYLE_ALL;
                     case ArticleType.Favourite:
-                        return "getFavourites";
+                        return ServiceConstants.GET_FAVOURITES;
                     default:
                         return string.Empty;
                 }

@@ -39,18 +39,18 @@ namespace JALRIFEN.ViewModels
                 switch (MoreResourceType)
                 {
                     case MoreResourceType.IslamicHistory:
-                        return "getIslamicHistory";
+                        return ServiceConstants.GET_ISLAMICHISTORY;
                     case MoreResourceType.IslamicScholars:
-                        return "getIslamicScholars";
+                        return ServiceConstants.GET_ISLAMICSCHOLARS;
 
                     case MoreResourceType.IslamicMedicine:
-                        return "getIslamicMedicine";
+                        return ServiceConstants.GET_ISLAMICMEDICINE;
 
                     case MoreResourceType.IslamicHealthGuide:
-                        return "getIslamicHealthGuide";
+                        return ServiceConstants.GET_ISLAMICHEALTHGUIDE;
 
                     case MoreResourceType.ArabMedicalPhilology:
-                        return "getArabMedicalPhilology";
+                        return ServiceConstants.GET_ARABMEDICALPHILOLOGY;
 
                     default:
                         return string.Empty;

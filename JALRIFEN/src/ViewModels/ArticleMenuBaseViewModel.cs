@@ -39,13 +39,13 @@ namespace JALRIFEN.ViewModels
                 switch (ArticleType)
                 {
                     case ArticleType.Disease:
-                        return "getDiseaseMenu";
+                        return ServiceConstants.GET_DISEASES_MENU;
                     case ArticleType.Diagnosis:
-                        return "getDiagnosisMenu";
+                        return ServiceConstants.GET_DIAGNOSIS_MENU;
                     case ArticleType.HealthyLife:
-                        return "getHLStyleMenu";
+                        return ServiceConstants.GET_HEALTHY_LIFESTYLE_MENU;
                     case ArticleType.Favourite:
-                        return "getFavourites";
+                        return ServiceConstants.GET_FAVOURITES;
                     default:
                         return string.Empty;
                 }

@@ -412,7 +412,7 @@ namespace JALRIFEN.ViewModels
                 }
             }
 
-            ArticleContainerModel topDiseasesResponse = await SharePointConnector.GetTopArticle("getDisease");
+            ArticleContainerModel topDiseasesResponse = await SharePointConnector.GetTopArticle(ServiceConstants.GET_DISEASES_TOP);
             if (string.IsNullOrEmpty(topDiseasesResponse.ErrorMessage))
             {
                 if (topDiseasesResponse.ArticleList != null && topDiseasesResponse.ArticleList.Any())
@@ -427,7 +427,7 @@ namespace JALRIFEN.ViewModels
 
             // Unlike news and diseases, an empty result here does not clear HealthTip, so the
             // previous tip stays on screen.
-            ArticleContainerModel topHealtTipResponse = await SharePointConnector.GetTopArticle("getHLStyle");
+            ArticleContainerModel topHealtTipResponse = await SharePointConnector.GetTopArticle(ServiceConstants.GET_HEALTHY_LIFESTYLE_TOP);
             if (string.IsNullOrEmpty(topHealtTipResponse.ErrorMessage))
             {
                 if (topHealtTipResponse.ArticleList != null && topHealtTipResponse.ArticleList.Any())
@@ -611,7 +611,7 @@ namespace JALRIFEN.ViewModels
                     case HomePageState.HealthTips:
                         ShowHealthTipsDiseases = true;
                         ArticleList = new ObservableCollection<ArticleModel>();
-                        ArticleContainerModel articles = await SharePointConnector.GetTopArticle("getHLStyle");
+                        ArticleContainerModel articles = await SharePointConnector.GetTopArticle(ServiceConstants.GET_HEALTHY_LIFESTYLE_TOP);
                         if (string.IsNullOrEmpty(articles.ErrorMessage))
                         {
                             if (articles.ArticleList != null)
@@ -646,7 +646,7 @@ namespace JALRIFEN.ViewModels
                     case HomePageState.Disease:
                         ShowHealthTipsDiseases = true;
                         ArticleList = new ObservableCollection<ArticleModel>();
-                        ArticleContainerModel diseases = await SharePointConnector.GetTopArticle("getDisease");
+                        ArticleContainerModel diseases = await SharePointConnector.GetTopArticle(ServiceConstants.GET_DISEASES_TOP);
                         if (string.IsNullOrEmpty(diseases.ErrorMessage))
                         {
                             if (diseases.ArticleList != null)

@@ -55,7 +55,7 @@ namespace JALRIFEN.ViewModels
 
                     NewsModel response = null;
 
-                    if (parameters.Keys.Any(x => x == "FromSearch"))
+                    if (parameters.Keys.Any(x => x == AppConstants.SEARCH_PARAMETER))
                     {
                         response = await SharePointConnector.GetNewsSearchDetails(new ArticleRequestModel
                         {

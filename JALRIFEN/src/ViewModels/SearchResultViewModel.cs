@@ -195,7 +195,7 @@ namespace JALRIFEN.ViewModels
 
                 NavigationParameters parameters = new NavigationParameters();
                 parameters.Add("UniqueID", selectedResult.UniqueID);
-                parameters.Add("FromSearch", "FromSearch");
+                parameters.Add(Service.AppConstants.SEARCH_PARAMETER, Service.AppConstants.SEARCH_PARAMETER);
 
                 // The target page is chosen by the first list that contains the UniqueID, checked
                 // in the order news, disease, diagnosis, healthy. An ID that is in no list causes

@@ -25,14 +25,14 @@ namespace JALRIFEN.ViewModels
             // ArticleLink is URL-escaped into the query, so its own query string and fragment reach
             // the target whole; a null link gives just the base address.
             ShareinFaceBookCommand =
-                new DelegateCommand<string>(async param => { await Share(new Uri("https://www.facebook.com/sharer/sharer.php?u=" + Uri.EscapeDataString(ArticleLink ?? string.Empty))); });
+                new DelegateCommand<string>(async param => { await Share(new Uri(Service.ServiceConstants.SHARE_FACEBOOK + Uri.EscapeDataString(ArticleLink ?? string.Empty))); });
 
             ShareinLinkedInCommand =
                 new DelegateCommand<string>(
-                    async param => { await Share(new Uri("https://www.linkedin.com/shareArticle?mini=true&url=" + Uri.EscapeDataString(ArticleLink ?? string.Empty))); });
+                    async param => { await Share(new Uri(Service.ServiceConstants.SHARE_LINKEDIN + Uri.EscapeDataString(ArticleLink ?? string.Empty))); });
 
             ShareinTwitterCommand =
-                new DelegateCommand<string>(async param => { await Share(new Uri("https://mobile.twitter.com/compose/tweet?text=" + Uri.EscapeDataString(ArticleLink ?? string.Empty))); });
+                new DelegateCommand<string>(async param => { await Share(new Uri(Service.ServiceConstants.SHARE_TWITTER + Uri.EscapeDataString(ArticleLink ?? string.Empty))); });
 
             CopyLinkCommand = new DelegateCommand<string>(async param =>
             {
