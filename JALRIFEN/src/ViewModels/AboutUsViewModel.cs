@@ -28,8 +28,7 @@ namespace JALRIFEN.ViewModels
         {
             get
             {
-                var versionNumber = "V." + DependencyService.Get<IAssemblyInfo>().GetVersion();
-                return versionNumber;
+                return "V." + DependencyService.Get<IAssemblyInfo>().GetVersion();
             }
         }
     }

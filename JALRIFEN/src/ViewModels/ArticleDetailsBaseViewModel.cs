@@ -331,7 +331,7 @@ namespace JALRIFEN.ViewModels
                     return;
                 }
 
-                await ((Page)Xamarin.Forms.Application.Current.MainPage).Navigation.PushPopupAsync(new Views.LoadingPage(), false);
+                await Xamarin.Forms.Application.Current.MainPage.Navigation.PushPopupAsync(new Views.LoadingPage(), false);
 
                 IsBusy = true;
                 ErrorMessage = string.Empty;
@@ -350,7 +350,7 @@ namespace JALRIFEN.ViewModels
 
                     // The popup is closed before the result is checked, so it closes both when the
                     // server returns an error message and when the load succeeds.
-                    await ((Page)Xamarin.Forms.Application.Current.MainPage).Navigation.PopPopupAsync(false);
+                    await Xamarin.Forms.Application.Current.MainPage.Navigation.PopPopupAsync(false);
 
                     if (string.IsNullOrEmpty(resultData.ErrorMessage))
                     {
@@ -373,7 +373,7 @@ namespace JALRIFEN.ViewModels
             {
                 // This assumes the loading popup was pushed. The IsBusy early return happens
                 // before the push, and it does not reach this catch.
-                await ((Page)Xamarin.Forms.Application.Current.MainPage).Navigation.PopPopupAsync(false);
+                await Xamarin.Forms.Application.Current.MainPage.Navigation.PopPopupAsync(false);
                 ErrorMessage = ex.Message;
             }
 
@@ -417,7 +417,7 @@ namespace JALRIFEN.ViewModels
 
                 IsBusy = true;
 
-                await ((Page)Xamarin.Forms.Application.Current.MainPage).Navigation.PushPopupAsync(new Views.LoadingPage(), false);
+                await Xamarin.Forms.Application.Current.MainPage.Navigation.PushPopupAsync(new Views.LoadingPage(), false);
 
                 // Start of Max 100 Articles Can be Added in Favourites
                 var result = await Service.SharePointConnector.GetFavouriteCount(new BaseRequest { UserID = Helpers.ApplicationSettings.LoginID });
@@ -427,7 +427,7 @@ namespace JALRIFEN.ViewModels
                 // compared against the limit first.
                 if (result.FavCount >= 100)
                 {
-                    await ((Page)Xamarin.Forms.Application.Current.MainPage).Navigation.PopPopupAsync(false);
+                    await Xamarin.Forms.Application.Current.MainPage.Navigation.PopPopupAsync(false);
                     await _dialogService.DisplayAlertAsync(
                     TranslateExtension.GetValue("Error"),
                     TranslateExtension.GetValue("FavouriteFull_Message"),
@@ -438,14 +438,14 @@ namespace JALRIFEN.ViewModels
 
                 if (!result.Success)
                 {
-                    await ((Page)Xamarin.Forms.Application.Current.MainPage).Navigation.PopPopupAsync(false);
+                    await Xamarin.Forms.Application.Current.MainPage.Navigation.PopPopupAsync(false);
                     ErrorMessage = result.ErrorMessage;
                     return;
                 }
                 // End of Max 100 Articles Can be Added in Favourites
 
                 var data = await Service.SharePointConnector.AddFavouriteArticle(new BaseRequest { UserID = Helpers.ApplicationSettings.LoginID, Id = ArticleDetails.ID });
-                await ((Page)Xamarin.Forms.Application.Current.MainPage).Navigation.PopPopupAsync(false);
+                await Xamarin.Forms.Application.Current.MainPage.Navigation.PopPopupAsync(false);
 
                 if (data.Success)
                 {
@@ -472,7 +472,7 @@ namespace JALRIFEN.ViewModels
                 // own exception is ignored and does not hide the original error.
                 try
                 {
-                    await ((Page)Xamarin.Forms.Application.Current.MainPage).Navigation.PopPopupAsync(false);
+                    await Xamarin.Forms.Application.Current.MainPage.Navigation.PopPopupAsync(false);
                 }
                 catch (Exception)
                 {
@@ -507,10 +507,10 @@ namespace JALRIFEN.ViewModels
 
                 IsBusy = true;
 
-                await ((Page)Xamarin.Forms.Application.Current.MainPage).Navigation.PushPopupAsync(new Views.LoadingPage(), false);
+                await Xamarin.Forms.Application.Current.MainPage.Navigation.PushPopupAsync(new Views.LoadingPage(), false);
 
                 var data = await Service.SharePointConnector.DeleteFavouriteArticle(new BaseRequest { UserID = Helpers.ApplicationSettings.LoginID, Id = ArticleDetails.ID });
-                await ((Page)Xamarin.Forms.Application.Current.MainPage).Navigation.PopPopupAsync(false);
+                await Xamarin.Forms.Application.Current.MainPage.Navigation.PopPopupAsync(false);
 
                 // On failure, the page stays open and the local list is left unchanged.
                 if (data.Success == false)
@@ -526,7 +526,7 @@ namespace JALRIFEN.ViewModels
             }
             catch (Exception ex)
             {
-                await ((Page)Xamarin.Forms.Application.Current.MainPage).Navigation.PopPopupAsync(false);
+                await Xamarin.Forms.Application.Current.MainPage.Navigation.PopPopupAsync(false);
                 ErrorMessage = ex.Message;
             }
             finally
@@ -540,7 +540,7 @@ namespace JALRIFEN.ViewModels
         {
             try
             {
-                await ((Page)Xamarin.Forms.Application.Current.MainPage).Navigation.PushPopupAsync(new Views.SocialShareControl { BindingContext = new SocialShareViewModel(_navigationService, _dialogService) { ArticleLink = ArticleDetails.ShortURL, LocalNightMode = LocalNightMode } }, true);
+                await Xamarin.Forms.Application.Current.MainPage.Navigation.PushPopupAsync(new Views.SocialShareControl { BindingContext = new SocialShareViewModel(_navigationService, _dialogService) { ArticleLink = ArticleDetails.ShortURL, LocalNightMode = LocalNightMode } }, true);
             }
             catch (Exception e)
             {
@@ -585,12 +585,12 @@ namespace JALRIFEN.ViewModels
                 if (status == PermissionStatus.Granted)
                 {
 
-                    await ((Page)Xamarin.Forms.Application.Current.MainPage).Navigation.PushPopupAsync(new Views.LoadingPage(), false);
+                    await Xamarin.Forms.Application.Current.MainPage.Navigation.PushPopupAsync(new Views.LoadingPage(), false);
 
                     // PublishDate is converted to a DateTime with Convert.ToDateTime. A value that
                     // cannot be parsed throws and is handled by the catch.
                     var result = await Service.SharePointConnector.GetArticlePDF(new PdfRequestModel { Id = articleDetails.ID, ModifiedDate = Convert.ToDateTime(articleDetails.PublishDate) });
-                    await ((Page)Xamarin.Forms.Application.Current.MainPage).Navigation.PopPopupAsync(false);
+                    await Xamarin.Forms.Application.Current.MainPage.Navigation.PopPopupAsync(false);
 
                     if (result.Success)
                     {
@@ -622,7 +622,7 @@ namespace JALRIFEN.ViewModels
                 // is ignored and does not hide the original error.
                 try
                 {
-                    await ((Page)Xamarin.Forms.Application.Current.MainPage).Navigation.PopPopupAsync(false);
+                    await Xamarin.Forms.Application.Current.MainPage.Navigation.PopPopupAsync(false);
                 }
                 catch (Exception)
                 {
@@ -654,7 +654,7 @@ namespace JALRIFEN.ViewModels
                 {
                     return;
                 }
-                await ((Page)Xamarin.Forms.Application.Current.MainPage).Navigation.PushPopupAsync(new Views.LoadingPage(), false);
+                await Xamarin.Forms.Application.Current.MainPage.Navigation.PushPopupAsync(new Views.LoadingPage(), false);
 
                 IsBusy = true;
              
@@ -664,7 +664,7 @@ namespace JALRIFEN.ViewModels
                 // saved articles. Updating a saved copy adds no row, so only a new copy is refused.
                 if (articleExist == null && new Service.OfflineArticleService().GetArticleCount(Helpers.ApplicationSettings.LoginID) >= 30)
                 {
-                    await ((Page)Xamarin.Forms.Application.Current.MainPage).Navigation.PopPopupAsync(false);
+                    await Xamarin.Forms.Application.Current.MainPage.Navigation.PopPopupAsync(false);
                     await _dialogService.DisplayAlertAsync(
                     TranslateExtension.GetValue("Error"),
                     TranslateExtension.GetValue("OfflineFull_Message"),
@@ -694,7 +694,7 @@ namespace JALRIFEN.ViewModels
                         articleExist.ShowDisclaimer = ArticleDetails.ShowDisclaimer;
 
                         await new Service.OfflineArticleService().UpdateArticle(articleExist);
-                        await ((Page)Xamarin.Forms.Application.Current.MainPage).Navigation.PopPopupAsync(false);
+                        await Xamarin.Forms.Application.Current.MainPage.Navigation.PopPopupAsync(false);
                         await _dialogService.DisplayAlertAsync(
                           TranslateExtension.GetValue("Success"),
                           TranslateExtension.GetValue("OfflineSuccess_Message"),
@@ -703,7 +703,7 @@ namespace JALRIFEN.ViewModels
                     }
                     else
                     {
-                        await ((Page)Xamarin.Forms.Application.Current.MainPage).Navigation.PopPopupAsync(false);
+                        await Xamarin.Forms.Application.Current.MainPage.Navigation.PopPopupAsync(false);
                     }
                 }
                 else
@@ -721,7 +721,7 @@ namespace JALRIFEN.ViewModels
                         ShowDisclaimer = ArticleDetails.ShowDisclaimer
                     };
                     await new Service.OfflineArticleService().AddArticle(newArticle);
-                    await ((Page)Xamarin.Forms.Application.Current.MainPage).Navigation.PopPopupAsync(false);
+                    await Xamarin.Forms.Application.Current.MainPage.Navigation.PopPopupAsync(false);
                     await _dialogService.DisplayAlertAsync(
                         TranslateExtension.GetValue("Success"),
                         TranslateExtension.GetValue("OfflineSuccess_Message"),
@@ -730,7 +730,7 @@ namespace JALRIFEN.ViewModels
             }
             catch (Exception ex)
             {
-                await ((Page)Xamarin.Forms.Application.Current.MainPage).Navigation.PopPopupAsync(false);
+                await Xamarin.Forms.Application.Current.MainPage.Navigation.PopPopupAsync(false);
                 ErrorMessage = ex.Message;
             }
 
@@ -776,7 +776,7 @@ namespace JALRIFEN.ViewModels
                 {
                     return;
                 }
-                await ((Page)Xamarin.Forms.Application.Current.MainPage).Navigation.PushPopupAsync(new Views.LoadingPage(), false);
+                await Xamarin.Forms.Application.Current.MainPage.Navigation.PushPopupAsync(new Views.LoadingPage(), false);
 
                 IsBusy = true;
 
@@ -785,7 +785,7 @@ namespace JALRIFEN.ViewModels
 
                 ShowCommentsEditor = false;
 
-                await ((Page)Xamarin.Forms.Application.Current.MainPage).Navigation.PopPopupAsync(false);
+                await Xamarin.Forms.Application.Current.MainPage.Navigation.PopPopupAsync(false);
 
                 // A null response is treated as success, and no error is shown.
                 if (data != null && string.IsNullOrEmpty(data.ErrorMessage) == false)
@@ -795,7 +795,7 @@ namespace JALRIFEN.ViewModels
             }
             catch (Exception ex)
             {
-                await ((Page)Xamarin.Forms.Application.Current.MainPage).Navigation.PopPopupAsync(false);
+                await Xamarin.Forms.Application.Current.MainPage.Navigation.PopPopupAsync(false);
                 ErrorMessage = ex.Message;
             }
             finally
@@ -832,7 +832,7 @@ namespace JALRIFEN.ViewModels
                     return;
                 }
 
-                await ((Page)Xamarin.Forms.Application.Current.MainPage).Navigation.PushPopupAsync(new Views.LoadingPage(), false);
+                await Xamarin.Forms.Application.Current.MainPage.Navigation.PushPopupAsync(new Views.LoadingPage(), false);
 
                 IsBusy = true;
 
@@ -843,7 +843,7 @@ namespace JALRIFEN.ViewModels
                 // is sent.
                 if (ratingChanged == ArticleDetails.UserRating)
                 {
-                    await ((Page)Xamarin.Forms.Application.Current.MainPage).Navigation.PopPopupAsync(false);
+                    await Xamarin.Forms.Application.Current.MainPage.Navigation.PopPopupAsync(false);
                     return;
                 }
                 // The rating is set locally before the request and is not reset if the request
@@ -852,7 +852,7 @@ namespace JALRIFEN.ViewModels
 
                 var data = await Service.SharePointConnector.UpdateArticleRating(new ArticleRatingModel { Id = ArticleDetails.ID, UserID = Helpers.ApplicationSettings.LoginID, UserRating = ArticleDetails.UserRating });
 
-                await ((Page)Xamarin.Forms.Application.Current.MainPage).Navigation.PopPopupAsync(false);
+                await Xamarin.Forms.Application.Current.MainPage.Navigation.PopPopupAsync(false);
 
                 if (data != null)
                 {
@@ -871,7 +871,7 @@ namespace JALRIFEN.ViewModels
             }
             catch (Exception ex)
             {
-                await ((Page)Xamarin.Forms.Application.Current.MainPage).Navigation.PopPopupAsync(false);
+                await Xamarin.Forms.Application.Current.MainPage.Navigation.PopPopupAsync(false);
                 ErrorMessage = ex.Message;
             }
             finally

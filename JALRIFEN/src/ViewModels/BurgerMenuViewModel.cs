@@ -26,8 +26,7 @@ namespace JALRIFEN.ViewModels
                : base(navigationService, dialogService)
         {
             var loginRememberService = new LoginRememberService();
-            var credential = loginRememberService.GetCredential();
-            var userCredential = credential.Result;
+            var userCredential = loginRememberService.GetCredential().Result;
 
             if (userCredential != null && !string.IsNullOrEmpty(userCredential.UserID) && !string.IsNullOrEmpty(userCredential.Password))
             {

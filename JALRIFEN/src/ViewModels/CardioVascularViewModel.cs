@@ -126,8 +126,8 @@ namespace JALRIFEN.ViewModels
                 int Risk = 0;
                 // Indexes the freshly built option list; an index outside 0 or 1 throws and ends
                 // up in ErrorMessage.
-                string strGender = ((List<string>)this.GetGender)[SelectedGender].ToString();
-                string strDiabetic = ((List<string>)this.GetDiabetic)[SelectedDiabetic].ToString();
+                string strGender = GetGender[SelectedGender];
+                string strDiabetic = GetDiabetic[SelectedDiabetic];
 
                 Score = CalculateAgeBasedScore(strGender);
                 Score += CalculateHDL(strGender);
@@ -211,7 +211,7 @@ namespace JALRIFEN.ViewModels
         {
             int Score = 0;
             // The smoker option is compared by translated text, like the gender option.
-            string isSmoker = ((List<string>)this.GetSmoker)[SelectedSmoker].ToString();
+            string isSmoker = GetSmoker[SelectedSmoker];
             if (Gender == TranslateExtension.GetValue("Option_Male"))
             {
                 if (UserAge >= 20 && UserAge <= 34)
@@ -368,7 +368,7 @@ namespace JALRIFEN.ViewModels
         private int CalcCholesterol20_39(string Gender)
         {
             int Score = 0;
-            int Cholesterol = Convert.ToInt32(GetTotalCholesterol.ToString());
+            int Cholesterol = GetTotalCholesterol;
 
             if (Gender == TranslateExtension.GetValue("Option_Male"))
             {
@@ -404,7 +404,7 @@ namespace JALRIFEN.ViewModels
         private int CalcCholesterol40_49(string Gender)
         {
             int Score = 0;
-            int Cholesterol = Convert.ToInt32(GetTotalCholesterol.ToString());
+            int Cholesterol = GetTotalCholesterol;
             if (Gender == TranslateExtension.GetValue("Option_Male"))
             {
                 if (Cholesterol < 160)
@@ -437,7 +437,7 @@ namespace JALRIFEN.ViewModels
         private int CalcCholesterol50_59(string Gender)
         {
             int Score = 0;
-            int Cholesterol = Convert.ToInt32(GetTotalCholesterol.ToString());
+            int Cholesterol = GetTotalCholesterol;
 
             if (Gender == TranslateExtension.GetValue("Option_Male"))
             {
@@ -470,7 +470,7 @@ namespace JALRIFEN.ViewModels
         private int CalcCholesterol60_69(string Gender)
         {
             int Score = 0;
-            int Cholesterol = Convert.ToInt32(GetTotalCholesterol.ToString());
+            int Cholesterol = GetTotalCholesterol;
 
             if (Gender == TranslateExtension.GetValue("Option_Male"))
             {
@@ -503,7 +503,7 @@ namespace JALRIFEN.ViewModels
         private int CalcCholesterol70_79(string Gender)
         {
             int Score = 0;
-            int Cholesterol = Convert.ToInt32(GetTotalCholesterol.ToString());
+            int Cholesterol = GetTotalCholesterol;
             if (Gender == TranslateExtension.GetValue("Option_Male"))
             {
                 if (Cholesterol < 160)
@@ -539,7 +539,7 @@ namespace JALRIFEN.ViewModels
         private int CalculateHDL(string Gender)
         {
             int Score = 0;
-            int HDL = Convert.ToInt32(GetHDL.ToString());
+            int HDL = GetHDL;
             if (Gender == TranslateExtension.GetValue("Option_Male"))
             {
                 if (HDL >= 60)
@@ -571,7 +571,7 @@ namespace JALRIFEN.ViewModels
         private int CalculateBP(string Gender)
         {
             int Score = 0;
-            int BP = Convert.ToInt32(GetBP.ToString());
+            int BP = GetBP;
 
             if (Gender == TranslateExtension.GetValue("Option_Male"))
             {

@@ -15,7 +15,7 @@ namespace JALRIFEN.ViewModels
             : base(navigationService, dialogService)
         {
             // The article type is set in the constructor, before the base navigation code can run.
-            ArticleType = (ArticleType)Convert.ToInt16(ArticleType.Diagnosis);
+            ArticleType = ArticleType.Diagnosis;
         }
         #region Navigation
         public override void OnNavigatingTo(INavigationParameters parameters)

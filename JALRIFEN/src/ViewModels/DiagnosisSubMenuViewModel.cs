@@ -14,7 +14,7 @@ namespace JALRIFEN.ViewModels
         public DiagnosisSubMenuViewModel(INavigationService navigationService, IPageDialogService dialogService)
            : base(navigationService, dialogService)
         {
-            ArticleType = (ArticleType)Convert.ToInt16(ArticleType.Diagnosis);
+            ArticleType = ArticleType.Diagnosis;
         }
         #region Navigation
         public override void OnNavigatingTo(INavigationParameters parameters)

@@ -13,7 +13,7 @@ namespace JALRIFEN.ViewModels
         public DiagnosisViewModel(INavigationService navigationService, IPageDialogService dialogService)
             : base(navigationService, dialogService)
         {
-            ArticleType = (ArticleType)Convert.ToInt16(ArticleType.Diagnosis);
+            ArticleType = ArticleType.Diagnosis;
         }
     }
 }

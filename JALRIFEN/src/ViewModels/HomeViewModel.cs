@@ -80,7 +80,7 @@ namespace JALRIFEN.ViewModels
                     // With one page or none on the stack, there is nowhere to go back to, so no
                     // back button is shown. If the main page or its stack cannot be reached, the
                     // language rule decides.
-                    if (((App)App.Current).MainPage.Navigation.NavigationStack.Count <=1)
+                    if (App.Current.MainPage.Navigation.NavigationStack.Count <=1)
                     {
                         return false;
                     }
@@ -95,7 +95,7 @@ namespace JALRIFEN.ViewModels
             {
                 try
                 {
-                    if (((App)App.Current).MainPage.Navigation.NavigationStack.Count <=1)
+                    if (App.Current.MainPage.Navigation.NavigationStack.Count <=1)
                     {
                         return false;
                     }
@@ -296,7 +296,7 @@ namespace JALRIFEN.ViewModels
                     {
                         // Clearing the stack also forces the language to be reloaded below.
                         ShouldRestoreState = true;
-                        var navigationService = ((App) App.Current).MainPage.Navigation;
+                        var navigationService = App.Current.MainPage.Navigation;
                         if (navigationService != null)
                         {
                             if (navigationService.NavigationStack.Any())
@@ -354,7 +354,7 @@ namespace JALRIFEN.ViewModels
                 // The menu this Home made is handed back on every visit, a return after a pop
                 // included, so the menu navigates from the Home that is shown.
                 if (_burgerMenuViewModel != null)
-                    ((App)App.Current).BurgerMenuViewModelSingleton = _burgerMenuViewModel;
+                    App.Current.BurgerMenuViewModelSingleton = _burgerMenuViewModel;
 
                 RaisePropertyChanged("IsArabicBackButton");
                 RaisePropertyChanged("IsEnglishBackButton");
