@@ -6,7 +6,6 @@ using JALRIFEN.Service;
 using System.Globalization;
 using System.Resources;
 using System.Reflection;
-using global::JALRIFEN.Service;
 using Prism.Ioc;
 using Prism;
 using Prism.DryIoc;
@@ -123,7 +122,7 @@ namespace JALRIFEN
         /// A new popup page is built on every get, chosen by login state and text direction, so a
         /// language or login change shows on the next open; only the view model is shared.
         /// </summary>
-        public Rg.Plugins.Popup.Pages.PopupPage BurgerMenuViewSingleton
+        public Rg.Plugins.Popup.Pages.PopupPage BurgerMenuView
         {
             get
             {
@@ -225,7 +224,7 @@ namespace JALRIFEN
         /// Hides the navigation bar on the given page, which leaves the page to draw its own header
         /// and burger button.
         /// </summary>
-        public static void BurgerMenuSetupAsync(ContentPage contentPage)
+        public static void BurgerMenuSetup(ContentPage contentPage)
         {
             try
             {
@@ -247,7 +246,7 @@ namespace JALRIFEN
         /// One manager is shared by all extension instances and lookups and is created when the
         /// type is first used.
         /// </summary>
-        static ResourceManager _temp = InitializeManager();
+        static ResourceManager _resourceManager = InitializeManager();
 
         public TranslateExtension()
         {
@@ -282,7 +281,7 @@ namespace JALRIFEN
             {
                 return string.Empty;
             }
-            string traducao = _temp.GetString(key, ApplicationCulture);
+            string traducao = _resourceManager.GetString(key, ApplicationCulture);
             if (traducao == null)
             {
                 traducao = key;

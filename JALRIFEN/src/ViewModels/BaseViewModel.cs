@@ -454,7 +454,7 @@ namespace JALRIFEN.ViewModels
                 if (App.Current.HasMenuOpen == false)
                 {
                     App.Current.HasMenuOpen = true;
-                    await App.Current.MainPage.Navigation.PushPopupAsync(App.Current.BurgerMenuViewSingleton, false);
+                    await App.Current.MainPage.Navigation.PushPopupAsync(App.Current.BurgerMenuView, false);
                 }
             }
             catch (Exception ex)

@@ -113,7 +113,7 @@ namespace JALRIFEN.ViewModels
         /// The page that holds the "stkInterest" layout. It must be set before LoadProfile runs, or
         /// PrepareInterest builds nothing.
         /// </summary>
-        public ContentPage InterestStackPanel
+        public ContentPage InterestPage
         {
             get;
             set;
@@ -426,9 +426,9 @@ namespace JALRIFEN.ViewModels
             try
             {
                 var items = Interest.ChildInterest;
-                if (InterestStackPanel != null && items != null)
+                if (InterestPage != null && items != null)
                 {
-                    var stkInterest = InterestStackPanel.FindByName<StackLayout>("stkInterest");
+                    var stkInterest = InterestPage.FindByName<StackLayout>("stkInterest");
                     stkInterest.HorizontalOptions = HorizontalOptions;
                     // The layout is built anew on each load, so its checkboxes follow the user's
                     // interests just loaded and repeated loads do not add duplicate rows.
@@ -440,43 +440,43 @@ namespace JALRIFEN.ViewModels
                         {
                             // The indent goes on the right side in right-to-left layouts and on
                             // the left otherwise.
-                            var childCheckBoxLvl1 = new StackLayout { Margin = (ApplicationSettings.RTL) ? new Thickness(0, 0, 20, 0) : new Thickness(20, 0, 0, 0), IsVisible = false, HorizontalOptions = HorizontalOptions };
-                            AddTextLabel(itemLvl1, stkInterest, childCheckBoxLvl1);
+                            var childPanelLvl1 = new StackLayout { Margin = (ApplicationSettings.RTL) ? new Thickness(0, 0, 20, 0) : new Thickness(20, 0, 0, 0), IsVisible = false, HorizontalOptions = HorizontalOptions };
+                            AddTextLabel(itemLvl1, stkInterest, childPanelLvl1);
 
-                            stkInterest.Children.Add(childCheckBoxLvl1);
+                            stkInterest.Children.Add(childPanelLvl1);
                             foreach (var itemLvl2 in itemLvl1.ChildInterest)
                             {
                                 if (itemLvl2.ChildInterest != null && itemLvl2.ChildInterest.Any())
                                 {
-                                    var childCheckBoxLvl2 = new StackLayout { Margin = (ApplicationSettings.RTL) ? new Thickness(0, 0, 20, 0) : new Thickness(20, 0, 0, 0), IsVisible = false, HorizontalOptions = HorizontalOptions };
-                                    AddTextLabel(itemLvl2, childCheckBoxLvl1, childCheckBoxLvl2);
+                                    var childPanelLvl2 = new StackLayout { Margin = (ApplicationSettings.RTL) ? new Thickness(0, 0, 20, 0) : new Thickness(20, 0, 0, 0), IsVisible = false, HorizontalOptions = HorizontalOptions };
+                                    AddTextLabel(itemLvl2, childPanelLvl1, childPanelLvl2);
 
-                                    childCheckBoxLvl1.Children.Add(childCheckBoxLvl2);
+                                    childPanelLvl1.Children.Add(childPanelLvl2);
                                     foreach (var itemLvl3 in itemLvl2.ChildInterest)
                                     {
                                         if (itemLvl3.ChildInterest != null && itemLvl3.ChildInterest.Any())
                                         {
-                                            var childCheckBoxLvl3 = new StackLayout { Margin = (ApplicationSettings.RTL) ? new Thickness(0, 0, 20, 0) : new Thickness(20, 0, 0, 0), IsVisible = false, HorizontalOptions = HorizontalOptions };
+                                            var childPanelLvl3 = new StackLayout { Margin = (ApplicationSettings.RTL) ? new Thickness(0, 0, 20, 0) : new Thickness(20, 0, 0, 0), IsVisible = false, HorizontalOptions = HorizontalOptions };
 
-                                            AddTextLabel(itemLvl3, childCheckBoxLvl2, childCheckBoxLvl3);
-                                            childCheckBoxLvl2.Children.Add(childCheckBoxLvl3);
+                                            AddTextLabel(itemLvl3, childPanelLvl2, childPanelLvl3);
+                                            childPanelLvl2.Children.Add(childPanelLvl3);
 
                                             // Fourth-level items always become checkboxes, and
                                             // anything nested below them is not shown.
                                             foreach (var itemLvl4 in itemLvl3.ChildInterest)
                                             {
-                                                AddCheckBoxLabel(itemLvl4, childCheckBoxLvl3);
+                                                AddCheckBoxLabel(itemLvl4, childPanelLvl3);
                                             }
                                         }
                                         else
                                         {
-                                            AddCheckBoxLabel(itemLvl3, childCheckBoxLvl2);
+                                            AddCheckBoxLabel(itemLvl3, childPanelLvl2);
                                         }
                                     }
                                 }
                                 else
                                 {
-                                    AddCheckBoxLabel(itemLvl2, childCheckBoxLvl1);
+                                    AddCheckBoxLabel(itemLvl2, childPanelLvl1);
                                 }
                             }
 
@@ -544,10 +544,10 @@ namespace JALRIFEN.ViewModels
         }
 
         /// <summary>
-        /// Adds a header row whose tap toggles the visibility of childCheckBox and switches the
+        /// Adds a header row whose tap toggles the visibility of childPanel and switches the
         /// plus and minus icons. The open state is kept in item.IsSelected.
         /// </summary>
-        void AddTextLabel(ProfileInterestModel item, StackLayout parent, StackLayout childCheckBox)
+        void AddTextLabel(ProfileInterestModel item, StackLayout parent, StackLayout childPanel)
         {
                 var displayGrp = new StackLayout { Orientation = StackOrientation.Horizontal, HorizontalOptions = HorizontalOptions };
                 var expandImage = new FFImageLoading.Forms.CachedImage { Source = "plus.png", WidthRequest = 20, HeightRequest = 20 };
@@ -558,17 +558,17 @@ namespace JALRIFEN.ViewModels
                 {
                     Command = new DelegateCommand(() =>
                     {
-                        if (childCheckBox != null)
+                        if (childPanel != null)
                         {
                             if (!item.IsSelected)
                             {
-                                childCheckBox.IsVisible = true;
+                                childPanel.IsVisible = true;
                                 item.IsSelected = true;
                                 expandImage.Source = "minus.png";
                             }
                             else
                             {
-                                childCheckBox.IsVisible = false;
+                                childPanel.IsVisible = false;
                                 item.IsSelected = false;
                                 expandImage.Source = "plus.png";
                             }

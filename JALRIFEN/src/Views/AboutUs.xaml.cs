@@ -10,7 +10,7 @@ namespace JALRIFEN.Views
         public AboutUs()
         {
             // Runs before InitializeComponent, on a page whose XAML controls are not yet built.
-            App.BurgerMenuSetupAsync(this);
+            App.BurgerMenuSetup(this);
             InitializeComponent();
         }
 

@@ -8,7 +8,7 @@ namespace JALRIFEN.Views
     {
         public BurgerMenuEnglishAnonymous()
         {
-            // A popup over the stack, not a page in it: App.BurgerMenuViewSingleton sets the BindingContext.
+            // A popup over the stack, not a page in it: App.BurgerMenuView sets the BindingContext.
             InitializeComponent();
         }
     }

@@ -8,7 +8,7 @@ namespace JALRIFEN.Views
     {
         public IslamicHealthGuide()
         {
-            App.BurgerMenuSetupAsync(this);
+            App.BurgerMenuSetup(this);
             InitializeComponent();
         }
     }

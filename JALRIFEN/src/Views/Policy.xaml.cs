@@ -10,7 +10,7 @@ namespace JALRIFEN.Views
         {
             // Same order as the quiz page: the burger menu is set up before the XAML content is
             // built.
-            App.BurgerMenuSetupAsync(this);
+            App.BurgerMenuSetup(this);
             InitializeComponent();
         }
     }

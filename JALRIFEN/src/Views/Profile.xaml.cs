@@ -9,7 +9,7 @@ namespace JALRIFEN.Views
     {
         public Profile()
         {
-            App.BurgerMenuSetupAsync(this);
+            App.BurgerMenuSetup(this);
             InitializeComponent();
         }
 
@@ -20,7 +20,7 @@ namespace JALRIFEN.Views
             // right after construction, before OnNavigatingTo loads the profile.
             if (BindingContext is ProfileViewModel viewModel)
             {
-                viewModel.InterestStackPanel = this;
+                viewModel.InterestPage = this;
             }
         }
     }

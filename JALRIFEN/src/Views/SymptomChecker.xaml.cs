@@ -8,7 +8,7 @@ namespace JALRIFEN.Views
     {
         public SymptomChecker()
         {
-            App.BurgerMenuSetupAsync(this);
+            App.BurgerMenuSetup(this);
             InitializeComponent();
         }
     }

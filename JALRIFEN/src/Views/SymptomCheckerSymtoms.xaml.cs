@@ -8,7 +8,7 @@ namespace JALRIFEN.Views
     {
         public SymptomCheckerSymtoms()
         {
-            App.BurgerMenuSetupAsync(this);
+            App.BurgerMenuSetup(this);
             InitializeComponent();
         }
     }

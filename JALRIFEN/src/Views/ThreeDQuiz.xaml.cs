@@ -10,7 +10,7 @@ namespace JALRIFEN.Views
         {
             // Burger menu setup runs before InitializeComponent, so it acts on the page before the
             // XAML content exists.
-            App.BurgerMenuSetupAsync(this);
+            App.BurgerMenuSetup(this);
             InitializeComponent();
         }
     }
