@@ -9,7 +9,7 @@ namespace JALRIFEN.Controls
     public class CustomCheckbox : View
     {
         public static readonly BindableProperty IsCheckedProperty =
-            BindableProperty.Create("IsChecked", typeof(bool), typeof(CustomCheckbox), true, propertyChanged: OnItemSourceChanged, defaultBindingMode: BindingMode.TwoWay);
+            BindableProperty.Create("IsChecked", typeof(bool), typeof(CustomCheckbox), true, propertyChanged: OnIsCheckedChanged, defaultBindingMode: BindingMode.TwoWay);
 
         public static readonly BindableProperty ColorProperty =
             BindableProperty.Create("Color", typeof(Color), typeof(CustomCheckbox), Color.Default, propertyChanged: null, defaultBindingMode: BindingMode.TwoWay);
@@ -20,7 +20,7 @@ namespace JALRIFEN.Controls
         /// Fires Checked on every change of IsChecked, in either direction, including changes
         /// pushed by a binding. Setting the current value again fires nothing.
         /// </summary>
-        static void OnItemSourceChanged(BindableObject bindable, object oldValue, object newValue)
+        static void OnIsCheckedChanged(BindableObject bindable, object oldValue, object newValue)
         {
             var customCheckbox = bindable as CustomCheckbox;
             customCheckbox?.OnChecked(new EventArgs());

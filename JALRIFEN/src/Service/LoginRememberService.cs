@@ -13,11 +13,11 @@ namespace JALRIFEN.Service
 
         static readonly AsyncLock Locker = new AsyncLock();
 
-        public async Task AddCredential(CredentialTable registerUserRequestModel)
+        public async Task AddCredential(CredentialTable credential)
         {
             using (var releaser = await Locker.LockAsync())
             {
-                await Database.InsertAsync(registerUserRequestModel);
+                await Database.InsertAsync(credential);
             }
         }
 

@@ -43,10 +43,9 @@ namespace JALRIFEN.Service
             var conn    = DependencyService.Get<ISQLite>().GetConnection();
             var tableName = typeof(ArticleTable).Name;
     
-            var sqlTableAvailability = string.Format("SELECT COUNT(*) AS NOOFRECORDS FROM {0} WHERE UserID=?", tableName);
-            var noOfRecords          = conn.CreateCommand(sqlTableAvailability, userID).ExecuteScalar<int>();
+            var sqlArticleCount = string.Format("SELECT COUNT(*) AS NOOFRECORDS FROM {0} WHERE UserID=?", tableName);
              
-            return noOfRecords;
+            return conn.CreateCommand(sqlArticleCount, userID).ExecuteScalar<int>();
         }
 
         public async Task<IList<ArticleTable>> GetAllArticles(string userID)

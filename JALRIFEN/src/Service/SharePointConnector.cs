@@ -111,7 +111,7 @@ namespace JALRIFEN.Service
         {
             if (useMock)
             {
-                return GetArticle();
+                return GetMockArticles();
             }
             return await Get<ArticleContainerModel>(new Uri($"{ServiceConstants.BASE_URL}/{JALRIFEN.Helpers.ApplicationSettings.CurrentLanguage}/{articleType}/{menuID}"));
         }
@@ -120,7 +120,7 @@ namespace JALRIFEN.Service
         {
             if (useMock)
             {
-                return GetArticle();
+                return GetMockArticles();
             }
             return await Get<ArticleContainerModel>(new Uri($"{ServiceConstants.BASE_URL}/{JALRIFEN.Helpers.ApplicationSettings.CurrentLanguage}/{resourceType}"));
         }
@@ -129,7 +129,7 @@ namespace JALRIFEN.Service
         {
             if (useMock)
             {
-                return GetArticle();
+                return GetMockArticles();
             }
             return await Get<ArticleContainerModel>(new Uri($"{ServiceConstants.BASE_URL}/{JALRIFEN.Helpers.ApplicationSettings.CurrentLanguage}/{articleType}"));
         }
@@ -172,7 +172,7 @@ namespace JALRIFEN.Service
         {
             if (useMock)
             {
-                return GetArticleDetails();
+                return GetMockArticleDetails();
             }
             var uri = new Uri($"{ServiceConstants.BASE_URL}/{JALRIFEN.Helpers.ApplicationSettings.CurrentLanguage}/{ServiceConstants.GET_ARTICLE_DETAILS}");
             return await Post<ArticleModel, ArticleRequestModel>(articleRequestModel, uri);
@@ -182,7 +182,7 @@ namespace JALRIFEN.Service
         {
             if (useMock)
             {
-                return GetArticleDetails();
+                return GetMockArticleDetails();
             }
             var uri = new Uri($"{ServiceConstants.BASE_URL}/{JALRIFEN.Helpers.ApplicationSettings.CurrentLanguage}/{ServiceConstants.GET_ARTICLE_SEARCH_DETAILS}");
             return await Post<ArticleModel, ArticleRequestModel>(articleRequestModel, uri);
@@ -192,7 +192,7 @@ namespace JALRIFEN.Service
         {
             if (useMock)
             {
-                return GetArticleDetails();
+                return GetMockArticleDetails();
             }
             var uri = new Uri($"{ServiceConstants.BASE_URL}/{JALRIFEN.Helpers.ApplicationSettings.CurrentLanguage}/{ServiceConstants.GET_ARTICLE_COMMENTS}");
             return await Post<ArticleModel, ArticleRequestModel>(articleRequestModel, uri);
@@ -201,7 +201,7 @@ namespace JALRIFEN.Service
         {
             if (useMock)
             {
-                return GetArticleDetails();
+                return GetMockArticleDetails();
             }
             var uri = new Uri($"{ServiceConstants.BASE_URL}/{JALRIFEN.Helpers.ApplicationSettings.CurrentLanguage}/{ServiceConstants.GET_ARTICLE_RATINGS}");
             return await Post<ArticleModel, ArticleRequestModel>(articleRequestModel, uri);
@@ -263,7 +263,7 @@ namespace JALRIFEN.Service
         {
             if (useMock)
             {
-                return GetArticle();
+                return GetMockArticles();
             }
             var uri = new Uri($"{ServiceConstants.BASE_URL}/{JALRIFEN.Helpers.ApplicationSettings.CurrentLanguage}/{ServiceConstants.GET_FAV}");
             return await Post<ArticleContainerModel, FavouriteRequestModel>(favouriteRequestModel, uri);
@@ -329,16 +329,16 @@ namespace JALRIFEN.Service
             return await Post<DictionaryResultContainerModel, SearchRequestModel>(searchRequestModel, uri);
         }
 
-        private static ArticleContainerModel GetArticle()
+        private static ArticleContainerModel GetMockArticles()
         {
             ArticleContainerModel articleContainerModel = new ArticleContainerModel();
             articleContainerModel.ArticleList = new List<ArticleModel> {
-                GetArticleDetails(),GetArticleDetails(),GetArticleDetails()
+                GetMockArticleDetails(),GetMockArticleDetails(),GetMockArticleDetails()
             };
             return articleContainerModel;
         }
 
-        private static ArticleModel GetArticleDetails()
+        private static ArticleModel GetMockArticleDetails()
         {
             return new ArticleModel
             {

@@ -53,8 +53,8 @@ namespace JALRIFEN.ViewModels
             {
                 // The rationale alert only appears when the platform says it should, which is
                 // usually after an earlier denial; then the request is still made.
-                var hasPermission = await CrossPermissions.Current.CheckPermissionStatusAsync(Permission.Storage);
-                if (hasPermission != PermissionStatus.Granted)
+                var status = await CrossPermissions.Current.CheckPermissionStatusAsync(Permission.Storage);
+                if (status != PermissionStatus.Granted)
                 {
                     if (await CrossPermissions.Current.ShouldShowRequestPermissionRationaleAsync(Permission.Storage))
                     {
@@ -62,11 +62,11 @@ namespace JALRIFEN.ViewModels
                     }
 
                     var results = await CrossPermissions.Current.RequestPermissionsAsync(Permission.Storage);
-                    hasPermission = results[Permission.Storage];
+                    status = results[Permission.Storage];
                 }
                 // Any status other than Granted after the request, such as denied or restricted,
                 // ends with the failure message.
-                if (hasPermission == PermissionStatus.Granted)
+                if (status == PermissionStatus.Granted)
                 {
                     IsBusy = true;
                     // The cache key is the text after the last '/', so two URLs that end in the

@@ -741,7 +741,7 @@ namespace JALRIFEN.ViewModels
         }
 
         public DelegateCommand<string> ShowEditCommentCommand { get; }
-        private void OnShowEditCommentCommandExecuted(string articleDetails)
+        private void OnShowEditCommentCommandExecuted(string param)
         {
             try
             {
@@ -805,7 +805,7 @@ namespace JALRIFEN.ViewModels
         }
 
         public DelegateCommand<string> CancelCommentsCommand { get; }
-        private void OnCancelCommentsCommandExecuted(string articleDetails)
+        private void OnCancelCommentsCommandExecuted(string param)
         {
             try
             {
@@ -838,17 +838,17 @@ namespace JALRIFEN.ViewModels
 
                 // The command parameter is a rating string, for example "4" becomes 4m. A value
                 // that cannot be converted throws and is handled by the catch.
-                var ratingChanged = Convert.ToDecimal(userProvidedRating);
+                var newRating = Convert.ToDecimal(userProvidedRating);
                 // If the user selects the current rating again, the popup is closed and no request
                 // is sent.
-                if (ratingChanged == ArticleDetails.UserRating)
+                if (newRating == ArticleDetails.UserRating)
                 {
                     await Xamarin.Forms.Application.Current.MainPage.Navigation.PopPopupAsync(false);
                     return;
                 }
                 // The rating is set locally before the request and is not reset if the request
                 // fails.
-                ArticleDetails.UserRating = ratingChanged;
+                ArticleDetails.UserRating = newRating;
 
                 var data = await Service.SharePointConnector.UpdateArticleRating(new ArticleRatingModel { Id = ArticleDetails.ID, UserID = Helpers.ApplicationSettings.LoginID, UserRating = ArticleDetails.UserRating });
 

@@ -127,9 +127,9 @@ namespace JALRIFEN.ViewModels
                 {
                     if (response.ArticleList != null)
                     {
-                        foreach (var menu in response.ArticleList)
+                        foreach (var article in response.ArticleList)
                         {
-                            ArticleList.Add(menu);
+                            ArticleList.Add(article);
                         }
                     }
 

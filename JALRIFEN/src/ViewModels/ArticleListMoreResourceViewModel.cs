@@ -109,9 +109,9 @@ namespace JALRIFEN.ViewModels
                     // per instance.
                     if (response.ArticleList != null)
                     {
-                        foreach (var menu in response.ArticleList)
+                        foreach (var article in response.ArticleList)
                         {
-                            ArticleList.Add(menu);
+                            ArticleList.Add(article);
                         }
                     }
                     // Checks the whole list rather than the response, so a null or empty response

@@ -190,7 +190,7 @@ namespace JALRIFEN.ViewModels
 
         public DelegateCommand<string> CalculateCommand { get; }
 
-        private void OnCalculateCommandExecuted(string path)
+        private void OnCalculateCommandExecuted(string param)
         {
             try
             {
@@ -199,31 +199,31 @@ namespace JALRIFEN.ViewModels
 
                 var weightGRAM = decimal.Parse(WeightGramList[SelectedWeightGram].ToString());
                 var weight = weightKG + (weightGRAM / 1000);
-                var heightCM = decimal.Parse(HeightCMList[SelectedHeightCM].ToString()) / 100;
-                var logic = weight / (heightCM * heightCM);
-                var logicWeightLow = System.Convert.ToDouble(heightCM * heightCM) * 18.5;
-                var logicWeightHigh = System.Convert.ToDouble(heightCM * heightCM) * 24.9;
+                var heightM = decimal.Parse(HeightCMList[SelectedHeightCM].ToString()) / 100;
+                var bmi = weight / (heightM * heightM);
+                var idealWeightLow = System.Convert.ToDouble(heightM * heightM) * 18.5;
+                var idealWeightHigh = System.Convert.ToDouble(heightM * heightM) * 24.9;
 
                 Result = TranslateExtension.GetValue("BMI_Score");
-                Score = string.Format("{0:0.##}", logic);
-                IdealData = string.Format("{0} {1} - {2} {3}", TranslateExtension.GetValue("BMI_IdealWeight"), string.Format("{0:0.##}", logicWeightLow), string.Format("{0:0.##}", logicWeightHigh), TranslateExtension.GetValue("BMI_Kg"));                
+                Score = string.Format("{0:0.##}", bmi);
+                IdealData = string.Format("{0} {1} - {2} {3}", TranslateExtension.GetValue("BMI_IdealWeight"), string.Format("{0:0.##}", idealWeightLow), string.Format("{0:0.##}", idealWeightHigh), TranslateExtension.GetValue("BMI_Kg"));                
 
-                if (logic < 18.5m)
+                if (bmi < 18.5m)
                 {
                     ResultImage = ApplicationSettings.RTL ? "BMI_UnderWeight_AR.png" : "BMI_UnderWeight_EN.png";
                     ResultColor = Color.FromHex("#53ADC8");                   
                 }
-                else if (logic >= 18.5m && logic < 25.0m)
+                else if (bmi >= 18.5m && bmi < 25.0m)
                 {
                     ResultImage = ApplicationSettings.RTL ? "BMI_Normal_AR.png" : "BMI_Normal_EN.png";
                     ResultColor = Color.FromHex("#64B86B");
                 }
-                else if (logic >= 25.0m && logic < 30.0m)
+                else if (bmi >= 25.0m && bmi < 30.0m)
                 {
                     ResultImage = ApplicationSettings.RTL ? "BMI_OverWeight_AR.png" : "BMI_OverWeight_EN.png";
                     ResultColor = Color.FromHex("#FED742");
                 }
-                else if (logic >= 30.0m && logic < 40.0m)
+                else if (bmi >= 30.0m && bmi < 40.0m)
                 {
                     ResultImage = ApplicationSettings.RTL ? "BMI_Obesity_AR.png" : "BMI_Obesity_EN.png";
                     ResultColor = Color.FromHex("#F59E35");
@@ -242,7 +242,7 @@ namespace JALRIFEN.ViewModels
 
         public DelegateCommand<string> ResetCommand { get; }
 
-        private void OnResetCommandExecuted(string path)
+        private void OnResetCommandExecuted(string param)
         {
             try
             {

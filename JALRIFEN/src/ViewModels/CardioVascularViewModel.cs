@@ -42,11 +42,11 @@ namespace JALRIFEN.ViewModels
         /// their meaning.
         /// </summary>
         public List<string> GetSmoker { get { return new List<string> { TranslateExtension.GetValue("Option_Yes"), TranslateExtension.GetValue("Option_No") }; } }
-        private int _selecxGetSmoker;
-        public int SelectedSmoker { get { return _selecxGetSmoker; } set { SetProperty(ref _selecxGetSmoker, value); } }
+        private int _selectedSmoker;
+        public int SelectedSmoker { get { return _selectedSmoker; } set { SetProperty(ref _selectedSmoker, value); } }
         public List<string> GetDiabetic { get { return new List<string> { TranslateExtension.GetValue("Option_Yes"), TranslateExtension.GetValue("Option_No") }; } }
-        private int _selectedDiabetici;
-        public int SelectedDiabetic { get { return _selectedDiabetici; } set { SetProperty(ref _selectedDiabetici, value); } }
+        private int _selectedDiabetic;
+        public int SelectedDiabetic { get { return _selectedDiabetic; } set { SetProperty(ref _selectedDiabetic, value); } }
         /// <summary>
         /// Male is index 0 and Female index 1. The scoring compares the translated text rather than
         /// the index, so both must come from the same translation key.
@@ -113,7 +113,7 @@ namespace JALRIFEN.ViewModels
         /// diabetes, map score to risk, then set band and display. Any exception is shown through
         /// ErrorMessage instead of propagating.
         /// </summary>
-        private void OnCalculateCommandExecuted(VisualElement frmResult)
+        private void OnCalculateCommandExecuted(VisualElement page)
         {
             try
             {
@@ -147,11 +147,11 @@ namespace JALRIFEN.ViewModels
                 IsVisible = true;
                 // Only a CardioVascular page gets focus moved to the result; any other element or
                 // null is ignored.
-                if (frmResult != null)
+                if (page != null)
                 {
-                    var myFrm = frmResult as CardioVascular;
-                    if (myFrm != null)
-                        myFrm.Handle_Focused();
+                    var cardioPage = page as CardioVascular;
+                    if (cardioPage != null)
+                        cardioPage.Handle_Focused();
                 }
             }
             catch (Exception ex)
@@ -857,7 +857,7 @@ namespace JALRIFEN.ViewModels
         /// setters re-run Validate, so the zeroed numeric fields show as invalid straight away.
         /// SwtTreated and the picture and colour properties are left unchanged.
         /// </summary>
-        private void OnResetCommandExecuted(string path)
+        private void OnResetCommandExecuted(string param)
         {
             try
             {

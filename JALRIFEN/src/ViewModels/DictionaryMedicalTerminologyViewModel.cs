@@ -109,9 +109,9 @@ namespace JALRIFEN.ViewModels
                 // ErrorMessage.
                 if (response.Success)
                 {
-                    foreach (var menu in response.SearchResultList)
+                    foreach (var term in response.SearchResultList)
                     {
-                        SearchList.Add(menu);
+                        SearchList.Add(term);
                     }
 
                     if (!SearchList.Any())

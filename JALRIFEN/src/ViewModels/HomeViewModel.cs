@@ -47,7 +47,7 @@ namespace JALRIFEN.ViewModels
         /// Each entry holds the tile image file, the navigation path, and the name of the view
         /// model property that supplies the tile caption, in that order.
         /// </summary>
-        readonly List<Tuple<string, string, string>> _toolsImageFileNames = new List<Tuple<string, string, string>>()
+        readonly List<Tuple<string, string, string>> _toolTiles = new List<Tuple<string, string, string>>()
         {
                                     new Tuple<string, string, string>("AppSymptomChecker.jpg", "SymptomChecker", "SymptomChecker_Menu"),
                                     new Tuple<string, string, string>("AppThreeDQuiz.jpg", "ThreeDQuiz", "ThreeDQuiz_Menu"),
@@ -296,18 +296,18 @@ namespace JALRIFEN.ViewModels
                     {
                         // Clearing the stack also forces the language to be reloaded below.
                         ShouldRestoreState = true;
-                        var navigationService = App.Current.MainPage.Navigation;
-                        if (navigationService != null)
+                        var navigation = App.Current.MainPage.Navigation;
+                        if (navigation != null)
                         {
-                            if (navigationService.NavigationStack.Any())
+                            if (navigation.NavigationStack.Any())
                             {
                                 // Keeps this Home, on top, and removes every page below it, the
                                 // old root included. The list is copied first because removing
                                 // pages while enumerating the live stack would break the enumeration.
-                                var pageStack = navigationService.NavigationStack.Reverse().Skip(1).ToList();
+                                var pageStack = navigation.NavigationStack.Reverse().Skip(1).ToList();
                                 foreach (var page in pageStack)
                                 {
-                                    navigationService.RemovePage(page);
+                                    navigation.RemovePage(page);
                                 }
                             }
                         }
@@ -318,10 +318,10 @@ namespace JALRIFEN.ViewModels
                 if (ShouldRestoreState)
                 {
                     ShouldRestoreState = false;
-                    UserPreferenceTable isEnglishPreferenceTable = await new UserPreferenceService().GetPreference();
-                    if (isEnglishPreferenceTable != null)
+                    UserPreferenceTable preference = await new UserPreferenceService().GetPreference();
+                    if (preference != null)
                     {
-                        ApplicationSettings.RTL = !isEnglishPreferenceTable.IsEnglish;
+                        ApplicationSettings.RTL = !preference.IsEnglish;
                     }
                     else
                     {
@@ -492,9 +492,9 @@ namespace JALRIFEN.ViewModels
                 // Picks a new tool at random every time the binding reads this property, and
                 // raises ToolsTileRandom so the caption follows the same pick. With five entries,
                 // Next(5) yields 0 to 4, so every entry can be chosen.
-                _currentToolsImageFileName = _toolsImageFileNames.ElementAt(_randomizer.Next(_toolsImageFileNames.Count));
+                _currentToolTile = _toolTiles.ElementAt(_randomizer.Next(_toolTiles.Count));
                 RaisePropertyChanged(nameof(ToolsTileRandom));
-                return ImageSource.FromFile(_currentToolsImageFileName.Item1);
+                return ImageSource.FromFile(_currentToolTile.Item1);
             }
         }
 
@@ -502,7 +502,7 @@ namespace JALRIFEN.ViewModels
         {
             get
             {
-                var propertyName = _currentToolsImageFileName?.Item3;
+                var propertyName = _currentToolTile?.Item3;
                 // Until RandomToolsImageSource has been read once, no tool is chosen, so the
                 // caption is empty.
                 if (string.IsNullOrEmpty(propertyName))
@@ -517,14 +517,14 @@ namespace JALRIFEN.ViewModels
             }
         }
 
-        private Tuple<string, string, string> _currentToolsImageFileName;
+        private Tuple<string, string, string> _currentToolTile;
         public ICommand RandomToolNavigateCommand
         {
             get { return new Command(() =>
             {
                 // Item2 is the navigation path for the chosen tool. It is null until the image has
                 // been read once, so tapping before then throws.
-                NavigateCommand.Execute(_currentToolsImageFileName.Item2);
+                NavigateCommand.Execute(_currentToolTile.Item2);
             }); }
         }
 

@@ -48,9 +48,9 @@ namespace JALRIFEN.ViewModels
 
                 if (string.IsNullOrEmpty(newsContainer.ErrorMessage))
                 {
-                    foreach (NewsModel _news in newsContainer.NewsList)
+                    foreach (NewsModel news in newsContainer.NewsList)
                     {
-                        NewsList.Add(_news);
+                        NewsList.Add(news);
                     }
                 }
                 else

@@ -111,13 +111,13 @@ namespace JALRIFEN.ViewModels
                 {
                     ErrorMessage = string.Empty;
 
-                    SQLiteModel.ArticleTable _response = await new OfflineArticleService().GetArticlesById(Convert.ToString(parameters.First().Value), ApplicationSettings.LoginID);
+                    SQLiteModel.ArticleTable storedArticle = await new OfflineArticleService().GetArticlesById(Convert.ToString(parameters.First().Value), ApplicationSettings.LoginID);
 
-                    ArticleDetails.Title = _response.Title;
-                    ArticleDetails.PublishingPageImageArray = _response.PublishingPageImageArray;
-                    ArticleDetails.Content = _response.Content;
-                    ArticleDetails.ShowDisclaimer = _response.ShowDisclaimer;
-                    KeyID = _response.KeyID;
+                    ArticleDetails.Title = storedArticle.Title;
+                    ArticleDetails.PublishingPageImageArray = storedArticle.PublishingPageImageArray;
+                    ArticleDetails.Content = storedArticle.Content;
+                    ArticleDetails.ShowDisclaimer = storedArticle.ShowDisclaimer;
+                    KeyID = storedArticle.KeyID;
                     RaisePropertyChanged("ArticleDetails");
                 }
             }

@@ -124,19 +124,19 @@ namespace JALRIFEN.ViewModels
                     ArticleList = new ObservableCollection<ArticleModel>();
                 }
 
-                var _newsList = await new OfflineArticleService().GetAllArticles(ApplicationSettings.LoginID);
+                var offlineArticles = await new OfflineArticleService().GetAllArticles(ApplicationSettings.LoginID);
 
-                if (_newsList != null && _newsList.Any())
+                if (offlineArticles != null && offlineArticles.Any())
                 {
-                    foreach (SQLiteModel.ArticleTable _news in _newsList)
+                    foreach (SQLiteModel.ArticleTable offlineArticle in offlineArticles)
                     {
                         ArticleList.Add(new ArticleModel
                         {
-                             ID = Convert.ToInt32(_news.PageID),
-                             SubContent = _news.SubContent,
-                             PublishDate = _news.PublishDate,
-                             PublishingPageImageArray = _news.PublishingPageImageArray,
-                             Title = _news.Title
+                             ID = Convert.ToInt32(offlineArticle.PageID),
+                             SubContent = offlineArticle.SubContent,
+                             PublishDate = offlineArticle.PublishDate,
+                             PublishingPageImageArray = offlineArticle.PublishingPageImageArray,
+                             Title = offlineArticle.Title
                         });
                     }
                 }
