@@ -108,10 +108,10 @@ namespace JALRIFEN.ViewModels
         void LoadYearColor()
         {
             YearColor = new ObservableCollection<string>();
-            for (int value = 1; value <= 5; value++)
+            for (int slot = 1; slot <= 5; slot++)
             {
                 // Only the first slot is highlighted.
-                if (value == 1)
+                if (slot == 1)
                 {
                     YearColor.Add("#2d3e50");
 
@@ -183,9 +183,9 @@ namespace JALRIFEN.ViewModels
         void LoadMonthColor()
         {
             MonthColor = new ObservableCollection<string>();
-            for (int value = 1; value <= 12; value++)
+            for (int month = 1; month <= 12; month++)
             {
-                if (value == DateTime.Now.Month)
+                if (month == DateTime.Now.Month)
                 {
                     MonthColor.Add("#75a1d2");
                 }

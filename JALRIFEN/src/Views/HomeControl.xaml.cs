@@ -21,7 +21,7 @@ namespace JALRIFEN.Views
             await (BindingContext as ViewModels.HomeViewModel).OpenHealthTipDetail();
         }
 
-        async void Handle_TappedDis(object sender, EventArgs e)
+        async void Handle_TappedDisease(object sender, EventArgs e)
         {
             await (BindingContext as ViewModels.HomeViewModel).OpenDiseaseDetails();
         }
