@@ -129,13 +129,16 @@ namespace JALRIFEN.Tests
             await Ask<ArticleModel>($"/{Lang}/updatecomment", new ArticleCommentsModel { Id = id, UserID = user, Comments = "earlier" });
             Tap(nameof(details.ShowEditCommentCommand));
             await Opened<Login>();
+            // The login handler ends by refreshing the favourite icon; typing before that races its rebinding
+            var handled = false;
+            details.PropertyChanged += (sender, e) => handled |= e.PropertyName == nameof(details.FavouriteImage) && details.ArticleDetails.Comments == "earlier";
             await LogIn(user, Password, false);
             Tap(nameof(details.ShowEditCommentCommand));
             var editor = Tree(Page).OfType<CommentsEditorControl>().Single();
             var icon = Tree(Page).OfType<CommentsControl>().Single();
             var text = Tree(editor).OfType<Editor>().Single();
             // Logging in on the article brings the user's earlier comment
-            await Until(() => text.Text == "earlier");
+            await Until(() => text.Text == "earlier" && handled);
             Assert.True(editor.IsVisible);
             Assert.False(icon.IsVisible);
             text.Text = "Clear and useful";
